@@ -1,0 +1,53 @@
+using System;
+using System.Web;
+using System.Web.SessionState;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+
+namespace Selbenix
+{
+	using System;
+	using System.Data.SqlClient;
+	using System.Web;
+	using System.Web.UI.WebControls;
+	using System.Web.UI.HtmlControls;
+	/// <summary>
+	///Click 的摘要说明。
+	/// </summary>
+	public class Click : System.Web.UI.Page
+	{
+		public int hits;
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+			// 在此处放置用户代码以初始化页面
+			if (!this.Page.IsPostBack)
+			{
+				int id=0;
+				try { id=int.Parse(Request["id"]); } catch(Exception) {}
+				hits = news.app.APP2.getInt("select n_hit from selbenix where n_id="+id+"");
+				news.DAL.DA2.excuteSql("update SelbeNix set n_hit=n_hit+1 where n_id="+id+"");
+			}
+		}
+		#region Web 窗体设计器生成的代码
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+		/// 此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Load += new System.EventHandler(this.Page_Load);
+
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,53 @@
+namespace Selbenix
+{
+	using System;
+	using System.Web;
+	using System.Web.SessionState;
+	using System.Web.UI;
+	using System.Web.UI.WebControls;
+	using System.Web.UI.HtmlControls;
+
+	/// <summary>
+	/// admin_loginout 的摘要说明。
+	/// </summary>
+	public class admin_loginout : System.Web.UI.Page
+	{
+	
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+			// 在此处放置用户代码以初始化页面
+			if (Request.Cookies["UserInfo"]==null)
+			{	//未登录仍有人转到后台链接就转往登录界面
+				Response.Redirect("admin_login.aspx");
+			}
+			else		//记录退出
+			{
+				HttpCookie myCookie=Request.Cookies["UserInfo"];
+				//删除该 cookie 可以更改过期日期。设置为当前日期之前的某个日期
+				myCookie.Expires= System.DateTime.Now.AddDays(-10);
+				Response.Cookies.Add(myCookie);
+				Response.Redirect("admin_login.aspx");	
+			}
+		}
+
+		#region Web 窗体设计器生成的代码
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+		/// 此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+		#endregion
+	}
+}
