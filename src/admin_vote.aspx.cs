@@ -6,8 +6,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using news.DAL;
 using System.Web.UI.HtmlControls;
-using DA;
-using BLL;
 
 namespace Selbenix
 {

@@ -96,7 +96,7 @@ namespace Selbenix
 				rd=DA.dataReader(strvid);
 				while(rd.Read())
 				{
-					if(Request.Form["lbvote2:radio1"]==rd["o_option"].ToString())
+					if(Request.Form["lbvote2$radio1"]==rd["o_option"].ToString())
 					{
 						vo_id=(int)rd["o_id"];		
 						rd.Close();

@@ -6,7 +6,6 @@ namespace Selbenix
 	using System.Web.UI.WebControls;
 	using System.Web.UI.HtmlControls;
 	using System.Web.UI;
-	using news.BLL;
 	using news.DAL;
 	using news;
 	

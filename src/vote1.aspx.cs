@@ -10,7 +10,6 @@ namespace Selbenix
 	using System.Web.SessionState;
 	using System.Web.UI;
 	using System.Web.UI.WebControls.WebParts;
-	using news.BLL;
 	using news.DAL;
 	
 

@@ -11,7 +11,6 @@ namespace Selbenix
 	using System.Web.SessionState;
 	using System.Web.UI;
 	using System.Web.UI.WebControls.WebParts;
-	using news.BLL;
 	using news.DAL;
 
 	/// <summary>
