@@ -1,0 +1,174 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Text.RegularExpressions;
+using System.Threading;
+using Xunit;
+
+// Starts the site as README does (start.sh), on a free loopback port with a fresh database.
+public class Site : IDisposable
+{
+	public readonly string Root, Db;
+	public readonly int Port;
+	readonly Process process;
+
+	public Site()
+	{
+		Root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../.."));
+		string dir = Directory.CreateTempSubdirectory("news").FullName;
+		Db = Path.Combine(dir, "news.db");
+		var listener = new TcpListener(IPAddress.Loopback, 0);
+		listener.Start();
+		Port = ((IPEndPoint)listener.LocalEndpoint).Port;
+		listener.Stop();
+		var info = new ProcessStartInfo(Path.Combine(Root, "start.sh"), Port.ToString()) { RedirectStandardOutput = true, RedirectStandardError = true };
+		info.Environment["NEWS_DB"] = Db;
+		process = Process.Start(info);
+		process.OutputDataReceived += (s, e) => {};
+		process.ErrorDataReceived += (s, e) => {};
+		process.BeginOutputReadLine();
+		process.BeginErrorReadLine();
+		var browser = new Browser(this);
+		for (int i = 0; ; i++)
+		{
+			try
+			{
+				if (browser.Get("index.aspx").Contains("</html>"))
+					break;
+			}
+			catch (HttpRequestException) when (i < 300) {}
+			Thread.Sleep(500);
+		}
+	}
+
+	// Runs SQL on the site's database with sqlite3 and gives back its output.
+	public string Sql(string sql)
+	{
+		var p = Process.Start(new ProcessStartInfo("sqlite3", new[] { Db, sql }) { RedirectStandardOutput = true });
+		string output = p.StandardOutput.ReadToEnd();
+		p.WaitForExit();
+		return output.Trim();
+	}
+
+	public void Dispose()
+	{
+		Process.Start("kill", "-TERM " + process.Id).WaitForExit();
+		process.WaitForExit(20000);
+	}
+}
+
+[CollectionDefinition("site")]
+public class SiteCollection : ICollectionFixture<Site> {}
+
+// A file chosen in the file input whose name ends with Field.
+public record Upload(string Field, string FileName, byte[] Data, string Type);
+
+// A browser: keeps cookies, and posts a page's form back with its fields as they stand.
+public class Browser
+{
+	readonly HttpClient client;
+	public readonly CookieContainer Cookies = new CookieContainer();
+	public string Html, Url;
+
+	public Browser(Site site)
+	{
+		client = new HttpClient(new HttpClientHandler { CookieContainer = Cookies }) { BaseAddress = new Uri("http://127.0.0.1:" + site.Port + "/"), Timeout = TimeSpan.FromMinutes(3) };
+	}
+
+	public string Get(string url)
+	{
+		return Read(client.GetAsync(url).GetAwaiter().GetResult());
+	}
+
+	string Read(HttpResponseMessage response)
+	{
+		Url = response.RequestMessage.RequestUri.PathAndQuery.TrimStart('/');
+		Html = response.Content.ReadAsStringAsync().GetAwaiter().GetResult();
+		return Html;
+	}
+
+	static string Attr(string tag, string name)
+	{
+		var m = Regex.Match(tag, "\\s" + name + "=(?:\"([^\"]*)\"|'([^']*)'|([^\\s>]+))", RegexOptions.IgnoreCase);
+		return m.Success ? WebUtility.HtmlDecode(m.Groups[1].Value + m.Groups[2].Value + m.Groups[3].Value) : null;
+	}
+
+	// The fields a browser would send: inputs, checked boxes, selected options, text areas.
+	public List<KeyValuePair<string, string>> Fields()
+	{
+		var fields = new List<KeyValuePair<string, string>>();
+		foreach (Match m in Regex.Matches(Html, "<input\\b[^>]*>", RegexOptions.IgnoreCase))
+		{
+			string name = Attr(m.Value, "name"), type = (Attr(m.Value, "type") ?? "text").ToLower();
+			if (name == null || type == "submit" || type == "button" || type == "image" || type == "file"
+				|| ((type == "checkbox" || type == "radio") && !Regex.IsMatch(m.Value, "\\schecked\\b", RegexOptions.IgnoreCase)))
+				continue;
+			fields.Add(new(name, Attr(m.Value, "value") ?? (type == "checkbox" ? "on" : "")));
+		}
+		foreach (Match m in Regex.Matches(Html, "<select\\b([^>]*)>(.*?)</select>", RegexOptions.IgnoreCase | RegexOptions.Singleline))
+		{
+			var options = Regex.Matches(m.Groups[2].Value, "<option\\b[^>]*>", RegexOptions.IgnoreCase).Cast<Match>().ToList();
+			var chosen = options.FirstOrDefault(o => Regex.IsMatch(o.Value, "\\sselected\\b", RegexOptions.IgnoreCase)) ?? options.FirstOrDefault();
+			if (chosen != null && Attr(m.Value, "name") != null)
+				fields.Add(new(Attr(m.Value, "name"), Attr(chosen.Value, "value")));
+		}
+		foreach (Match m in Regex.Matches(Html, "<textarea\\b([^>]*)>(.*?)</textarea>", RegexOptions.IgnoreCase | RegexOptions.Singleline))
+			fields.Add(new(Attr(m.Value, "name"), WebUtility.HtmlDecode(m.Groups[2].Value.TrimStart('\r', '\n'))));
+		return fields;
+	}
+
+	// Posts the current page's form back. Names end with the field's own ID ("$user1$username"
+	// matches by suffix); a name given with a null value is dropped; button is the clicked one.
+	public string Post(string button, params (string name, object value)[] changes)
+	{
+		var fields = Fields();
+		foreach (var (name, value) in changes)
+		{
+			int i = fields.FindIndex(f => f.Key == name || f.Key.EndsWith("$" + name));
+			string key = i >= 0 ? fields[i].Key : name;
+			if (i >= 0)
+				fields.RemoveAt(i);
+			if (value != null && !(value is Upload))
+				fields.Add(new(key, value.ToString()));
+		}
+		if (button != null)
+		{
+			var m = Regex.Match(Html, "<input\\b[^>]*name=\"([^\"]*\\$)?" + Regex.Escape(button) + "\"[^>]*>");
+			string name = m.Success ? Attr(m.Value, "name") : button;
+			fields.Add(new(name, m.Success ? Attr(m.Value, "value") ?? "" : ""));
+		}
+		var form = Regex.Match(Html, "<form\\b[^>]*>", RegexOptions.IgnoreCase).Value;
+		string action = Attr(form, "action");
+		HttpContent content;
+		if (form.Contains("multipart/form-data"))
+		{
+			var multi = new MultipartFormDataContent();
+			foreach (var f in fields)
+				multi.Add(new StringContent(f.Value), f.Key);
+			foreach (Match m in Regex.Matches(Html, "<input\\b[^>]*type=\"file\"[^>]*>", RegexOptions.IgnoreCase))
+			{
+				string name = Attr(m.Value, "name");
+				var upload = changes.Select(c => c.value as Upload).FirstOrDefault(u => u != null && (name == u.Field || name.EndsWith("$" + u.Field)))
+					?? new Upload(name, "", new byte[0], "application/octet-stream");
+				var part = new ByteArrayContent(upload.Data);
+				part.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue(upload.Type);
+				multi.Add(part, name, upload.FileName);
+			}
+			content = multi;
+		}
+		else
+			content = new FormUrlEncodedContent(fields);
+		return Read(client.PostAsync(new Uri(new Uri(client.BaseAddress, Url), action ?? Url), content).GetAwaiter().GetResult());
+	}
+
+	// The messages of the page's alert() calls.
+	public string[] Alerts()
+	{
+		return Regex.Matches(Html, "alert\\('([^']*)'\\)").Select(m => m.Groups[1].Value).ToArray();
+	}
+}
