@@ -55,6 +55,42 @@ public class Site : IDisposable
 		return output.Trim();
 	}
 
+	// A browser logged in through admin_login.aspx.
+	public Browser Login(string name = "admin", string password = "admin")
+	{
+		var b = new Browser(this);
+		b.Get("admin_login.aspx");
+		b.Post("Submit", ("userName", name), ("passWord", password));
+		Assert.Contains("admin_main.htm", b.Html);
+		return b;
+	}
+
+	// A GIF of the given size, its LZW codes kept at 8 bits by a clear code every 120 pixels.
+	public static byte[] Gif(int width, int height)
+	{
+		var data = new List<byte>();
+		for (int i = 0; i < width * height; i++)
+		{
+			if (i % 120 == 0)
+				data.Add(128);
+			data.Add((byte)(i / width * 7 % 120));
+		}
+		data.Add(129);
+		var gif = new List<byte>(System.Text.Encoding.ASCII.GetBytes("GIF89a"));
+		gif.AddRange(new byte[] { (byte)width, (byte)(width >> 8), (byte)height, (byte)(height >> 8), 0xF6, 0, 0 });
+		for (int c = 0; c < 128; c++)
+			gif.AddRange(new byte[] { (byte)(c * 2), (byte)(255 - c), 128 });
+		gif.AddRange(new byte[] { 0x2C, 0, 0, 0, 0, (byte)width, (byte)(width >> 8), (byte)height, (byte)(height >> 8), 0, 7 });
+		for (int i = 0; i < data.Count; i += 255)
+		{
+			var block = data.Skip(i).Take(255).ToList();
+			gif.Add((byte)block.Count);
+			gif.AddRange(block);
+		}
+		gif.AddRange(new byte[] { 0, 0x3B });
+		return gif.ToArray();
+	}
+
 	public void Dispose()
 	{
 		Process.Start("kill", "-TERM " + process.Id).WaitForExit();
