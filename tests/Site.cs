@@ -193,7 +193,8 @@ public class Browser
 					?? new Upload(name, "", new byte[0], "application/octet-stream");
 				var part = new ByteArrayContent(upload.Data);
 				part.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue(upload.Type);
-				multi.Add(part, name, upload.FileName);
+				part.Headers.ContentDisposition = new System.Net.Http.Headers.ContentDispositionHeaderValue("form-data") { Name = "\"" + name + "\"", FileName = "\"" + upload.FileName + "\"" };
+				multi.Add(part);
 			}
 			content = multi;
 		}
