@@ -76,7 +76,7 @@ namespace Selbenix
 			else if(number.Length<4)
 				number="0"+number;
 
-			time1 =System.DateTime.Now.ToString().Replace(":","").Replace("-","").Replace(" ","");
+			time1 =System.DateTime.Now.ToString().Replace(":","").Replace("-","").Replace(" ","").Replace("/","");
 			imageName=time1+number;
 
 
@@ -102,12 +102,12 @@ namespace Selbenix
 						if(type=="two")//如果是缩略图
 						{
 							//获取图片大小 限定高宽
-							image=System.Drawing.Image.FromFile(mPath+"\\"+imageName);
+							image=System.Drawing.Image.FromFile(mPath+"/"+imageName);
 
 							int w=120;
 							int h=100;
 							newimage=image.GetThumbnailImage(w,h,callb,IntPtr.Zero);
-							newimage.Save(Server.MapPath("upFile")+"\\s"+imageName);
+							newimage.Save(Server.MapPath("upfile")+"/s"+imageName);
 							image.Dispose();
 							newimage.Dispose();
 							Response.Write("上传成功!");
