@@ -67,7 +67,7 @@ namespace Selbenix
                 this.Lb_Author.Text = this.dr1["n_author"].ToString();
                 this.Content = this.dr1["n_content"].ToString();
                 str = this.dr1["n_cid"].ToString();
-                if (news.app.APP.getString("select iif(isnull(n_content),'',n_content) from selbenix") == "")
+                if (news.app.APP.getString("select iif(isnull(n_content),'',n_content) from selbenix where n_id=" + nid) == "")
                 {
                     this.Freetextbox1.Text = "";
                 }
