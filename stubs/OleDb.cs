@@ -95,6 +95,11 @@ namespace System.Data.OleDb
 		public object GetValue(int i) { return Jet(reader.GetValue(i)); }
 		public string GetString(int i) { return (string)reader.GetValue(i); }
 		public int GetInt32(int i) { return Convert.ToInt32(reader.GetValue(i)); }
+		public Type GetFieldType(int i)
+		{
+			Type type = reader.GetFieldType(i);
+			return type == typeof(long) ? typeof(int) : type;
+		}
 		public object this[int i] { get { return GetValue(i); } }
 		public object this[string name] { get { return GetValue(reader.GetOrdinal(name)); } }
 		public void Close() { reader.Close(); }
@@ -130,10 +135,14 @@ namespace System.Data.OleDb
 				DataTable table = dataSet.Tables.Contains(tableName) ? dataSet.Tables[tableName] : dataSet.Tables.Add(tableName);
 				for (int i = 0; i < rd.FieldCount; i++)
 				{
-					// A column takes the type of its first value; an empty one holds text.
-					Type type = typeof(string);
-					foreach (object[] row in rows)
-						if (row[i] != DBNull.Value) { type = row[i].GetType(); break; }
+					// A column takes its declared type; an expression the type of its first value, else text.
+					Type type = rd.GetFieldType(i);
+					if (type == typeof(object))
+					{
+						type = typeof(string);
+						foreach (object[] row in rows)
+							if (row[i] != DBNull.Value) { type = row[i].GetType(); break; }
+					}
 					if (!table.Columns.Contains(rd.GetName(i)))
 						table.Columns.Add(rd.GetName(i), type);
 				}
