@@ -57,11 +57,11 @@ namespace Selbenix
 				LbUserName=aCookies.Values["username"].ToString();
 				LbUserGrade=aCookies.Values["grade"].ToString();
 			}
+			ClassName();
 			if (!this.Page.IsPostBack)
 			{
 				Submit.Attributes.Add("OnClick","return checkSearchEmpty();");	
 				ClassData();
-				ClassName();
 				JpData(-1);
 			}
 		}

@@ -44,7 +44,7 @@ namespace Selbenix
 			int nid=int.Parse(Request["nid"]+"");
 			DataTable rd=DA2.dataTable("select * from Lb_Class where C_Id="+cid+"");
 			Lb_Class=rd.Rows[0]["C_Name"].ToString();
-			Lb_ClassId="+urlFormat.ClassUrl(Int32.Parse(dt1.Rows[0][0].ToString()))+";
+			Lb_ClassId=urlFormat.ClassUrl(Int32.Parse(rd.Rows[0][0].ToString()));
 		  }
 			private void news()
 			{
