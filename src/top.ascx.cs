@@ -86,7 +86,7 @@ namespace Selbenix
 			mycookie.Values.Add("css2",ddl_css.SelectedItem.Value.ToString());
 			Response.AppendCookie(mycookie);
 			mycookie.Expires=System.DateTime.MaxValue;
-			HttpCookie cookie=Request.Cookies["Next_css"];
+			HttpCookie cookie=Response.Cookies["Next_css"];
 			Style_css=cookie.Values["css2"].ToString();
 			Response.Redirect("index.aspx");
 		}

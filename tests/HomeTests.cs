@@ -50,8 +50,8 @@ public class HomeTests
 		var b = new Browser(site);
 		b.Get("index.aspx");
 		b.Post(null, ("__EVENTTARGET", "top1$ddl_css"), ("ddl_css", "css/green.css"));
+		Assert.Contains("href=\"css/green.css\"", b.Html);
 		Assert.Contains("css2=css/green.css", b.Cookies.GetCookieHeader(new Uri("http://127.0.0.1:" + site.Port + "/")).Replace("%2f", "/"));
-		Assert.Contains("href=\"css/green.css\"", b.Get("index.aspx"));
 	}
 
 	[Fact]
