@@ -11,12 +11,11 @@ public class PublicTests
 	public PublicTests(Site site) { this.site = site; }
 
 	// A class with the given name and its news: (title, content, checked, date); gives the class id.
-	// The news go on the home page (n_index=1): index.aspx fails while classes exist but no such news.
 	string ClassWithNews(string name, params (string title, string content, int check, string date)[] news)
 	{
 		string sql = "insert into Lb_Class(C_Name) values('" + name + "');";
 		foreach (var n in news)
-			sql += "insert into SelbeNix(n_cid,n_index,n_title,n_content,n_check,n_date,n_author) values((select max(C_Id) from Lb_Class),1,'"
+			sql += "insert into SelbeNix(n_cid,n_title,n_content,n_check,n_date,n_author) values((select max(C_Id) from Lb_Class),'"
 				+ n.title + "','" + n.content + "'," + n.check + ",'" + n.date + "','记者甲');";
 		site.Sql(sql);
 		return site.Sql("select C_Id from Lb_Class where C_Name='" + name + "'");
