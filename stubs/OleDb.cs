@@ -93,6 +93,7 @@ namespace System.Data.OleDb
 		public int FieldCount { get { return reader.FieldCount; } }
 		public string GetName(int i) { return reader.GetName(i); }
 		public object GetValue(int i) { return Jet(reader.GetValue(i)); }
+		internal Type DeclaredType(int i) { Type t = reader.GetFieldType(i); return t == typeof(long) ? typeof(int) : t == typeof(object) ? typeof(string) : t; }
 		public string GetString(int i) { return (string)reader.GetValue(i); }
 		public int GetInt32(int i) { return Convert.ToInt32(reader.GetValue(i)); }
 		public object this[int i] { get { return GetValue(i); } }
@@ -130,8 +131,8 @@ namespace System.Data.OleDb
 				DataTable table = dataSet.Tables.Contains(tableName) ? dataSet.Tables[tableName] : dataSet.Tables.Add(tableName);
 				for (int i = 0; i < rd.FieldCount; i++)
 				{
-					// A column takes the type of its first value; an empty one holds text.
-					Type type = typeof(string);
+					// A column takes the type of its first value; an empty one its declared type (a DataRelation needs them equal).
+					Type type = rd.DeclaredType(i);
 					foreach (object[] row in rows)
 						if (row[i] != DBNull.Value) { type = row[i].GetType(); break; }
 					if (!table.Columns.Contains(rd.GetName(i)))
