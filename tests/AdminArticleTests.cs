@@ -100,7 +100,9 @@ public class AdminArticleTests
 	public void PagesSendVisitorsWithoutGradeToLogin()
 	{
 		foreach (var (page, grade) in new[] { ("main.aspx", 1), ("admin_left.aspx", 1), ("admin_articleadd.aspx", 1),
-			("admin_article.aspx", 2), ("admin_articledit.aspx?nid=1&type=1", 2), ("admin_checknews.aspx", 2) })
+			("admin_article.aspx", 2), ("admin_articledit.aspx?nid=1&type=1", 2), ("admin_checknews.aspx", 2),
+			("admin_class.aspx", 3), ("admin_classadd.aspx", 3), ("admin_link.aspx", 3), ("admin_setup.aspx", 3), ("admin_skins.aspx", 3),
+			("admin_user.aspx", 3), ("admin_useradd.aspx", 3), ("admin_vote.aspx", 3), ("admin_voteadd.aspx", 3), ("admin_voteEdit.aspx?vid=1", 3) })
 			for (int g = 0; g < grade; g++)
 			{
 				var b = new Browser(site);
