@@ -27,13 +27,6 @@ public class AdminArticleTests
 		return site.Sql($"select max(C_Id) from Lb_Class where C_Name='{name}'");
 	}
 
-	// The postback target of the grid link in the row that shows text.
-	static string RowLink(string html, string text, int n = 0)
-	{
-		string row = html.Substring(html.IndexOf(text)).Split("</tr>")[0];
-		return Regex.Matches(row, "__doPostBack\\(&#39;([^&]+)&#39;")[n].Groups[1].Value;
-	}
-
 	static string Page(string html) => Regex.Match(html, "id=\"CurrentPage\">([^<]*)").Groups[1].Value;
 
 	[Fact]
@@ -143,7 +136,7 @@ public class AdminArticleTests
 		Assert.Equal(11, Regex.Matches(b.Html, ">列表新闻1\\d*号<").Count);
 		Assert.DoesNotContain(">列表新闻2号<", b.Html);
 
-		b.Post(null, ("__EVENTTARGET", RowLink(b.Html, ">列表新闻12号<")));
+		b.Click(">列表新闻12号<", "删除");
 		Assert.Contains("删除成功", b.Alerts());
 		Assert.Equal("0", site.Sql("select count(*) from SelbeNix where n_title='列表新闻12号'"));
 	}
@@ -257,12 +250,12 @@ public class AdminArticleTests
 
 		b.Post("Submit", ("keyword", "审核新闻2"));
 		Assert.Equal(3, Regex.Matches(b.Html, ">审核新闻2\\d*号<").Count);
-		b.Post(null, ("__EVENTTARGET", RowLink(b.Html, ">审核新闻20号<")));
+		b.Click(">审核新闻20号<", "通过");
 		Assert.Contains("审核通过", b.Alerts());
 		Assert.Equal("1", site.Sql("select n_check from SelbeNix where n_title='审核新闻20号'"));
 
 		b.Get("admin_checknews.aspx");
-		b.Post(null, ("__EVENTTARGET", RowLink(b.Html, ">审核新闻21号<", 1)));
+		b.Click(">审核新闻21号<", "删除");
 		Assert.Contains("删除成功", b.Alerts());
 		Assert.Equal("0", site.Sql("select count(*) from SelbeNix where n_title='审核新闻21号'"));
 	}

@@ -10,19 +10,6 @@ public class AdminSiteTests
 	readonly Site site;
 	public AdminSiteTests(Site site) { this.site = site; }
 
-	// The __doPostBack target of the grid link `label` in the row that holds `text`.
-	internal static string Target(Browser b, string text, string label)
-	{
-		string row = b.Html.Split("<tr").First(r => r.Contains(text));
-		return Regex.Match(row, "__doPostBack\\(&#39;([^&]+)&#39;,&#39;&#39;\\)\">" + label + "</a>").Groups[1].Value;
-	}
-
-	// Clicks the grid link `label` in the row holding `text`; the edit row's boxes are named ctl00, ctl01, ...
-	internal static void Click(Browser b, string text, string label, params (string, object)[] changes)
-	{
-		b.Post(null, changes.Append(("__EVENTTARGET", Target(b, text, label))).ToArray());
-	}
-
 	[Fact]
 	public void ClassesShowNewsCountsRenameAndDeleteWithTheirNews()
 	{
@@ -35,17 +22,17 @@ public class AdminSiteTests
 		Assert.Contains("<td>管理类甲</td><td>2</td>", b.Html);
 		Assert.Contains("return confirm(&#39;真的要删除吗？此分类下的新闻将全都删除！&#39;)", b.Html);
 
-		Click(b, "管理类甲", "编辑");
-		Click(b, "value=\"管理类甲\"", "更新", ("ctl00", ""));
+		b.Click("管理类甲", "编辑");
+		b.Click("value=\"管理类甲\"", "更新", ("ctl00", ""));
 		Assert.Contains("不能输入空内容", b.Alerts());
 		b.Get("admin_class.aspx");
-		Click(b, "管理类甲", "编辑");
-		Click(b, "value=\"管理类甲\"", "更新", ("ctl00", "管理类乙"));
+		b.Click("管理类甲", "编辑");
+		b.Click("value=\"管理类甲\"", "更新", ("ctl00", "管理类乙"));
 		Assert.Contains("修改成功", b.Alerts());
 		Assert.Equal("管理类乙", site.Sql("select C_Name from Lb_Class where C_Id=" + id));
 
 		b.Get("admin_class.aspx");
-		Click(b, "管理类乙", "删除");
+		b.Click("管理类乙", "删除");
 		Assert.Contains("删除成功", b.Alerts());
 		Assert.Equal("0|0", site.Sql("select (select count(*) from Lb_Class where C_Id=" + id + "),(select count(*) from SelbeNix where n_cid=" + id + ")"));
 	}
@@ -91,7 +78,7 @@ public class AdminSiteTests
 		b.Post(null, ("__EVENTTARGET", "Lb_jp"), ("Lb_jp", "1"));
 		Assert.Contains(">管留言25<", b.Html);
 
-		Click(b, "管留言25", "删除");
+		b.Click("管留言25", "删除");
 		Assert.Contains("删除成功", b.Alerts());
 		Assert.Equal("0|0", site.Sql("select (select count(*) from lb_guestbook where id=" + id + "),(select count(*) from lb_reply where body=" + id + ")"));
 	}
@@ -130,18 +117,18 @@ public class AdminSiteTests
 		Assert.Contains("<span id=\"required3\" style=\"color:Red;\">", b.Html);
 
 		b.Get("admin_link.aspx");
-		Click(b, "链接甲", "编辑");
-		Click(b, "value=\"链接甲\"", "更新", ("ctl01", ""));
+		b.Click("链接甲", "编辑");
+		b.Click("value=\"链接甲\"", "更新", ("ctl01", ""));
 		Assert.Contains("不能输入空内容", b.Alerts());
 		b.Get("admin_link.aspx");
-		Click(b, "链接甲", "编辑");
-		Click(b, "value=\"链接甲\"", "更新", ("ctl00", "链接丙"), ("ctl01", "images/lc.gif"));
+		b.Click("链接甲", "编辑");
+		b.Click("value=\"链接甲\"", "更新", ("ctl00", "链接丙"), ("ctl01", "images/lc.gif"));
 		Assert.Contains("修改成功", b.Alerts());
 		Assert.Equal("images/lc.gif|链接丙|http://a.example.org/", site.Sql("select l_pic,l_title,l_url from Lb_Links where l_title like '链接%'"));
 		Assert.Contains("<a href='http://a.example.org/' target='_blank'><img width='88' border='0' height='31' src='images/lc.gif' alt='链接丙'>", new Browser(site).Get("index.aspx"));
 
 		b.Get("admin_link.aspx");
-		Click(b, "链接丙", "删除");
+		b.Click("链接丙", "删除");
 		Assert.Contains("删除成功", b.Alerts());
 		Assert.Equal("0", site.Sql("select count(*) from Lb_Links where l_title like '链接%'"));
 	}

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Xunit;
-using static AdminSiteTests;
 
 // Admin pages: users and polls.
 [Collection("site")]
@@ -29,18 +28,18 @@ public class AdminUserVoteTests
 		Assert.Contains("<td>待改用户</td><td>******</td><td>输入员</td>", b.Html);
 		Assert.DoesNotContain(">admin<", b.Html);
 		string row = "<td>" + site.Sql("select A_Id from Lb_Admin where A_Name='待改用户'") + "</td>";
-		Click(b, "待改用户", "编辑");
+		b.Click("待改用户", "编辑");
 		Assert.Contains("<option selected=\"selected\" value=\"1\">输入员</option>", b.Html);
-		Click(b, row, "更新", ("ctl00", "renamed9"));
+		b.Click(row, "更新", ("ctl00", "renamed9"));
 		Assert.Contains("密码不能为空", b.Alerts());
-		Click(b, row, "更新", ("ctl00", ""), ("Lb_PassWord", "pw9"));
+		b.Click(row, "更新", ("ctl00", ""), ("Lb_PassWord", "pw9"));
 		Assert.Contains("用户名不能为空", b.Alerts());
-		Click(b, row, "更新", ("ctl00", "renamed9"), ("Lb_PassWord", "pw9"), ("SelbeNix_Grade", "2"));
+		b.Click(row, "更新", ("ctl00", "renamed9"), ("Lb_PassWord", "pw9"), ("SelbeNix_Grade", "2"));
 		Assert.Contains("修改成功", b.Alerts());
 		Assert.Contains("grade=2", site.Login("renamed9", "pw9").Cookies.GetAllCookies().Single(c => c.Name == "UserInfo").Value);
 
 		b.Post("Submit", ("keyword", "renamed9"));
-		Click(b, row, "删除");
+		b.Click(row, "删除");
 		Assert.Contains("删除成功", b.Alerts());
 		Assert.Equal("0", site.Sql("select count(*) from Lb_Admin where A_Name='renamed9'"));
 	}
@@ -100,7 +99,7 @@ public class AdminUserVoteTests
 		Assert.Equal("调查丙|0|丙项一,丙项二,丙项三", site.Sql("select v_title,v_index,(select group_concat(o_option) from Lb_VoteOption where o_vid=v_id) from Lb_Vote where v_id=" + id));
 
 		b.Get("admin_vote.aspx");
-		Click(b, "调查丙", "删除");
+		b.Click("调查丙", "删除");
 		Assert.Contains("删除成功", b.Alerts());
 		Assert.Equal("0|0", site.Sql("select (select count(*) from Lb_Vote where v_id=" + id + "),(select count(*) from Lb_VoteOption where o_vid=" + id + ")"));
 	}

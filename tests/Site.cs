@@ -203,6 +203,14 @@ public class Browser
 		return Read(client.PostAsync(new Uri(new Uri(client.BaseAddress, Url), action ?? Url), content).GetAwaiter().GetResult());
 	}
 
+	// Clicks the grid link `label` in the table row holding `text`; an edit row's boxes are named ctl00, ctl01, ...
+	public string Click(string text, string label, params (string, object)[] changes)
+	{
+		string row = Html.Split("<tr").First(r => r.Contains(text));
+		string target = Regex.Match(row, "__doPostBack\\(&#39;([^&]+)&#39;,&#39;&#39;\\)\">" + label + "</a>").Groups[1].Value;
+		return Post(null, changes.Append(("__EVENTTARGET", target)).ToArray());
+	}
+
 	// The messages of the page's alert() calls.
 	public string[] Alerts()
 	{
