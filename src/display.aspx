@@ -1,4 +1,4 @@
-<%@ Page language="c#" Codebehind="display.aspx.cs" AutoEventWireup="false" Inherits="Selbenix.display" %>
+<%@ Page language="c#" Codebehind="display.aspx.cs" AutoEventWireup="false" Inherits="Selbenix.display" ValidateRequest="false" %>
 <%@ Register TagPrefix="uc1" TagName="top" Src="top.ascx" %>
 <!DOCTYPE html>
 <html>

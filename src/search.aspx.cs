@@ -159,6 +159,7 @@ namespace Selbenix
 		private void InitializeComponent()
 		{    
 			this.Submit.Click += new System.EventHandler(this.Submit_Click);
+			this.Lb_jp.SelectedIndexChanged += new System.EventHandler(this.Lb_jp_SelectedIndexChanged);
 			this.Load += new System.EventHandler(this.Page_Load);
 
 		}
@@ -218,6 +219,12 @@ namespace Selbenix
 		int index=int.Parse(ClassDataGrid.CurrentPageIndex.ToString())+1;
 		ClassData();
 		JpData(index);
+		}
+
+		private void Lb_jp_SelectedIndexChanged(object sender, System.EventArgs e)
+		{
+			ClassDataGrid.CurrentPageIndex=int.Parse(Lb_jp.SelectedItem.Text.Trim())-1;
+			ClassData();
 		}
 	}
 }

@@ -4,6 +4,7 @@
 <html>
 <head>
 	<meta charset="utf-8">
+	<base href="<%= ResolveUrl("~/") %>">
 	<title><%= title %></title>
 </head>
 <body>

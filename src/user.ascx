@@ -17,7 +17,7 @@ function checkLoginEmpty() {
 		<asp:ListItem Value="1">不保存</asp:ListItem>
 		<asp:ListItem Value="2">永久保存</asp:ListItem>
 	</asp:DropDownList>
-	<input id="Submit1" type="button" value="登录" runat="server">
+	<input id="Submit1" type="submit" value="登录" runat="server">
 	<a href="reg.aspx">注册</a>
 	<% } else { %>
 	欢迎你，<span id="LbUserName"><%= LbUserName %></span>

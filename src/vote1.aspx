@@ -7,6 +7,6 @@
 	<link rel="stylesheet" type="text/css" href="css/default.css">
 </head>
 <body>
-	<p align="center"><a href="vote.aspx">网上调查</a>　<a href="voteview.aspx">查看结果</a></p>
+	<p align="center"><a href="vote.aspx">网上调查</a></p>
 </body>
 </html>

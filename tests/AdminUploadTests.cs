@@ -28,6 +28,12 @@ public class AdminUploadTests
 		// needs show.aspx: the written file is the article page
 		Assert.Contains("静态甲" + tag, File.ReadAllText(Local("Article/" + tag + "/a.html")));
 		Assert.Contains("静态乙" + tag, File.ReadAllText(Local("Article/" + tag + "/b/b.html")));
+		// the written page's addresses resolve against the site root, as a browser reads them
+		string page = b.Get("Article/" + tag + "/b/b.html");
+		var at = new Uri(new Uri("http://site/Article/" + tag + "/b/b.html"), Regex.Match(page, "<base href=\"([^\"]*)\"").Groups[1].Value);
+		Func<string, string> follow = pattern => b.Get(new Uri(at, Regex.Match(page, pattern).Groups[1].Value).PathAndQuery.TrimStart('/'));
+		Assert.StartsWith("/* default skin */", follow("<link rel=\"stylesheet\" type=\"text/css\" href=\"([^\"]+)\""));
+		Assert.Contains("id=\"board\"", follow("<a href=\"([^\"]+)\">首页</a>"));
 
 		b.Get("admin_gethtml.aspx");
 		b.Post("Button2", ("DropDownList1", site.Sql("select C_Id from Lb_Class where C_Name='空类" + tag + "'")));

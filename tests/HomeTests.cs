@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 [Collection("site")]
@@ -16,7 +17,8 @@ public class HomeTests
 			+ "insert into SelbeNix(n_cid,n_index,n_title,n_check) select C_Id,1,'待审核的首页新闻',0 from Lb_Class where C_Name='首页财经';"
 			+ "insert into Lb_Links(l_pic,l_title,l_url) values('images/link88.gif','合作网站','http://example.org/');"
 			+ "insert into lb_guestbook(name,title,content) values('访客','首页留言标题','内容');");
-		string html = new Browser(site).Get("index.aspx");
+		var b = new Browser(site);
+		string html = b.Get("index.aspx");
 		string id = site.Sql("select C_Id from Lb_Class where C_Name='首页体育'");
 		Assert.Contains("<a href=class.aspx?classid=" + id + ">首页体育</a>", html);
 		Assert.Contains("<span class='tt'>首页财经</span>", html);
@@ -29,6 +31,8 @@ public class HomeTests
 		Assert.Contains("版权所有 新闻网", html);
 		Assert.Contains("href=\"css/default.css\"", html);
 		Assert.Contains("src=\"images/logo.svg\"", html);
+		Assert.Contains("src='pic/index_left1.gif'", html);
+		Assert.StartsWith("GIF8", b.Get("pic/index_left1.gif"));
 		foreach (string list in new[] { "hot", "commend", "news" })
 			Assert.Contains("超长标题尾巴", html.Substring(html.IndexOf("id=\"" + list + "\"")).Split("</div>")[0]);
 	}
@@ -52,6 +56,13 @@ public class HomeTests
 		b.Post(null, ("__EVENTTARGET", "top1$ddl_css"), ("ddl_css", "css/green.css"));
 		Assert.Contains("href=\"css/green.css\"", b.Html);
 		Assert.Contains("css2=css/green.css", b.Cookies.GetCookieHeader(new Uri("http://127.0.0.1:" + site.Port + "/")).Replace("%2f", "/"));
+		// the header's link row shows on its own background in every skin
+		foreach (string skin in new[] { "default", "blue", "green" })
+		{
+			string sheet = b.Get("css/" + skin + ".css");
+			string back = Regex.Match(sheet, "\\.tm\\b[^{]*\\{[^}]*background: (#\\w+)").Groups[1].Value;
+			Assert.Matches("\\.tm a\\b[^{]*\\{ color: (?!" + back + ")#", sheet);
+		}
 	}
 
 	[Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Security.Cryptography;
 using System.Text;
 using Xunit;
@@ -106,6 +107,18 @@ public class PublicTests
 	}
 
 	[Fact]
+	public void SearchJumpListOpensChosenPage()
+	{
+		ClassWithNews("跳页类", Enumerable.Range(1, 11).Select(i => ("跳页词" + i, "无", 1, "2024-05-" + i.ToString("00"))).ToArray());
+		var b = new Browser(site);
+		b.Get("search.aspx?type=0&key=" + Uri.EscapeDataString("跳页词"));
+		Assert.Contains("第1页/共2页", b.Html);
+		b.Post(null, ("__EVENTTARGET", "Lb_jp"), ("Lb_jp", "2"));
+		Assert.Contains("第2页/共2页", b.Html);
+		Assert.Contains(">跳页词1</a>", b.Html);
+	}
+
+	[Fact]
 	public void RegistrationStoresMemberWhoCanThenLogIn()
 	{
 		var b = new Browser(site);
@@ -190,9 +203,9 @@ public class PublicTests
 		Assert.Contains("<b>标题：丁的留言</b>", b.Html);
 		Assert.Contains("<p>丁的内容</p>", b.Html);
 		Assert.Contains("管理员回复: <br>管理员答丁", b.Html);
-		b.Post("Submit1", ("Textbox3", "网友说 a&b"));
+		b.Post("Submit1", ("Textbox3", "网友说 <b>a&b</b>"));
 		Assert.Contains("添加成功！", b.Alerts());
-		Assert.Contains("1．网友说 a&amp;b(", b.Get("display.aspx?id=" + id));
+		Assert.Contains("1．网友说 &lt;b&gt;a&amp;b&lt;/b&gt;(", b.Get("display.aspx?id=" + id));
 		b.Post("Submit1", ("Textbox3", new string('长', 501)));
 		Assert.Contains("字数超过500字)！", b.Alerts());
 		Assert.Equal("1", site.Sql("select count(*) from lb_reply where body=" + id + " and name is null"));
@@ -238,11 +251,16 @@ public class PublicTests
 		Assert.Matches("果乙</td>.*占:75[.,]00 ?%　得\\[3\\]票", html);
 		Assert.Matches("果丙</td>.*占:还没有人投票　得\\[0\\]票", html);
 		Assert.Contains("总投票人数：4", html);
+		foreach (Match bar in Regex.Matches(html, "src='(pic/voteBar_[lmr].gif)'"))
+			Assert.StartsWith("GIF8", b.Get(bar.Groups[1].Value));
+		Assert.Equal(9, Regex.Matches(html, "src='pic/voteBar_").Count);
 	}
 
 	[Fact]
-	public void Vote1PageOpens()
+	public void Vote1PageLinksWorkInANewVisit()
 	{
-		Assert.Contains("</html>", new Browser(site).Get("vote1.aspx"));
+		NewPoll("一号页调查", ("一号甲", 0));
+		foreach (Match link in Regex.Matches(new Browser(site).Get("vote1.aspx"), "<a href=\"([^\"]+)\""))
+			Assert.Contains("一号页调查", new Browser(site).Get(link.Groups[1].Value));
 	}
 }

@@ -159,7 +159,8 @@ public class Browser
 	}
 
 	// Posts the current page's form back. Names end with the field's own ID ("$user1$username"
-	// matches by suffix); a name given with a null value is dropped; button is the clicked one.
+	// matches by suffix); a name given with a null value is dropped; button is the clicked one:
+	// a submit input sends its name and value.
 	public string Post(string button, params (string name, object value)[] changes)
 	{
 		var fields = Fields();
@@ -174,9 +175,19 @@ public class Browser
 		}
 		if (button != null)
 		{
-			var m = Regex.Match(Html, "<input\\b[^>]*name=\"([^\"]*\\$)?" + Regex.Escape(button) + "\"[^>]*>");
-			string name = m.Success ? Attr(m.Value, "name") : button;
-			fields.Add(new(name, m.Success ? Attr(m.Value, "value") ?? "" : ""));
+			string input = Regex.Match(Html, "<input\\b[^>]*name=\"([^\"]*\\$)?" + Regex.Escape(button) + "\"[^>]*>").Value;
+			Assert.NotEmpty(input);
+			if (Attr(input, "type") == "submit")
+				fields.Add(new(Attr(input, "name"), Attr(input, "value") ?? ""));
+			else
+			{
+				// any other button posts only through its onclick's __doPostBack, unless the onclick returns first
+				var click = Regex.Match(Attr(input, "onclick") ?? "", "^(.*?)__doPostBack\\('([^']*)'");
+				if (!click.Success || click.Groups[1].Value.Contains("return"))
+					return Html;
+				fields.RemoveAll(f => f.Key == "__EVENTTARGET");
+				fields.Add(new("__EVENTTARGET", click.Groups[2].Value));
+			}
 		}
 		var form = Regex.Match(Html, "<form\\b[^>]*>", RegexOptions.IgnoreCase).Value;
 		string action = Attr(form, "action");
