@@ -33,12 +33,13 @@ public class Site : IDisposable
 		process.ErrorDataReceived += (s, e) => {};
 		process.BeginOutputReadLine();
 		process.BeginErrorReadLine();
+		// Ready when the site itself answers: nginx's 502 page, before the fastcgi socket is up, has no __VIEWSTATE.
 		var browser = new Browser(this);
 		for (int i = 0; ; i++)
 		{
 			try
 			{
-				if (browser.Get("index.aspx").Contains("</html>"))
+				if (browser.Get("index.aspx").Contains("__VIEWSTATE") || i >= 300)
 					break;
 			}
 			catch (HttpRequestException) when (i < 300) {}
