@@ -51,9 +51,9 @@ namespace Selbenix
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			//在此处放置用户代码以初始化页面
-			if (Request.Cookies["UserInfo"]!=null)
+			if (APP.UserInfo!=null)
 			{
-				HttpCookie aCookies=Request.Cookies["UserInfo"];
+				HttpCookie aCookies=APP.UserInfo;
 				LbUserName=aCookies.Values["username"].ToString();
 				LbUserGrade=aCookies.Values["grade"].ToString();
 			}
@@ -102,9 +102,11 @@ namespace Selbenix
 		 }
 	   private void ClassName()
 	   {
-		   int id=int.Parse(Request["classid"].ToString());
+		   int id=0;
+		   try { id=int.Parse(Request["classid"]); } catch(Exception) {}
 		   DataTable dt=DA.dataTable("select * from Lb_Class where c_id="+id+"");
-		   Lb_classname=dt.Rows[0][1].ToString();
+		   if(dt.Rows.Count>0)
+			   Lb_classname=dt.Rows[0][1].ToString();
 	   }
 
 
@@ -244,7 +246,7 @@ namespace Selbenix
 		{
 			string	key=keyWord.Text.Trim();
 			Type=ddl_className.SelectedItem.Value.Trim();
-			Response.Redirect("search.aspx?type="+Type+"&key="+key+"");
+			Response.Redirect("search.aspx?type="+Type+"&key="+Server.UrlEncode(key)+"");
 		}
 		//检索处理  完
 

@@ -77,7 +77,7 @@ namespace Selbenix
         public string SelbeNix_Edit(object sTitle, object n_id)
         {
             string str = sTitle.ToString();
-            return ("<a href=show.aspx?nid=" + n_id.ToString() + " target=_blank>" + str + "</a>");
+            return ("<a href=show.aspx?nid=" + n_id.ToString() + " target=_blank>" + base.Server.HtmlEncode(str) + "</a>");
         }
 
         private void SelbeNix(string ShowType)
@@ -141,7 +141,7 @@ namespace Selbenix
         private void Lb_jp_SelectedIndexChanged(object sender, EventArgs e)
         {
             this.SelbeNix_Article.CurrentPageIndex = int.Parse(this.Lb_jp.SelectedItem.Text.Trim()) - 1;
-            this.SelbeNix("def");
+            this.SelbeNix(this.Session["search"] == null ? "def" : "search");
         }
 
         public string Link(object n_id)
@@ -178,7 +178,7 @@ namespace Selbenix
                     break;
             }
             int def = int.Parse(this.SelbeNix_Article.CurrentPageIndex.ToString()) + 1;
-            this.SelbeNix("search");
+            this.SelbeNix(this.Session["search"] == null ? "def" : "search");
             this.JpData(def);
         }
 

@@ -57,7 +57,7 @@ namespace Selbenix
 
         private void ddl_class_SelectedIndexChanged(object sender, EventArgs e)
         {
-            this.Lb_Classid = int.Parse(this.ddl_class.SelectedItem.Value.ToString());
+            int.TryParse(this.ddl_class.SelectedItem.Value, out this.Lb_Classid);
         }
 
         private void InitializeComponent()
@@ -77,7 +77,7 @@ namespace Selbenix
         {
             news.app.APP.CheckCookies(1);
             this.Submit1.Attributes.Add("OnClick", "return check_empty(this.form)");
-            HttpCookie cookie = base.Request.Cookies["UserInfo"];
+            HttpCookie cookie = news.app.APP.UserInfo;
             this.Publisher = cookie.Values["username"].ToString();
             this.Lb_Grade = cookie.Values["grade"].ToString();
             if (!this.Page.IsPostBack)
@@ -91,7 +91,11 @@ namespace Selbenix
             string str = this.Lb_Title.Text.ToString().Replace("'", "''");
             string str2 = this.Freetextbox1.Text.Replace("'", "''");
             string str3 = this.Lb_Author.Text.ToString().Replace("'", "''");
-            this.Lb_Classid = int.Parse(this.ddl_class.SelectedItem.Value.ToString());
+            if (!int.TryParse(this.ddl_class.SelectedItem.Value, out this.Lb_Classid))
+            {
+                base.Response.Write("<script language='javascript'> alert('请选择类别！');</script>");
+                return;
+            }
             int num;
             int num2;
             string str10 = "";
@@ -130,6 +134,7 @@ namespace Selbenix
                     news.app.APP.myGetThumbnailImage(contentType, fileOriImg, str6, 600, 600, "#FFFFFF");
                     str11 = "upimage/c" + str18;
                 }
+                this.img.Dispose();
                 num2 = 1;
             }
             else

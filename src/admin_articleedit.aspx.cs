@@ -82,7 +82,8 @@ namespace Selbenix
             this.ddl_class.DataTextField = "C_Name";
             this.ddl_class.DataValueField = "C_Id";
             this.ddl_class.DataBind();
-            this.ddl_class.Items.FindByValue(str).Selected = true;
+            if (this.ddl_class.Items.FindByValue(str) != null)
+                this.ddl_class.Items.FindByValue(str).Selected = true;
         }
 
         private void Page_Load(object sender, EventArgs e)
@@ -163,6 +164,7 @@ namespace Selbenix
                         news.app.APP.myGetThumbnailImage(contentType, fileOriImg, str6, 600, 600, "#FFFFFF");
                         str11 = "upimage/c" + str18;
                     }
+                    this.img.Dispose();
                 }
             }
             int nid;

@@ -77,7 +77,7 @@ namespace Selbenix {
 			String linkT;
 			SelbeNixTitleT = SelbeNixT.ToString();
 			SelbeNixIDT = ds2.ChangeToInt(SelbeNixID.ToString());
-			linkT="<a href=admin_articledit.aspx?nid=" + SelbeNixIDT + "&type=2>" + SelbeNixTitleT + "</a>";
+			linkT="<a href=admin_articledit.aspx?nid=" + SelbeNixIDT + "&type=2>" + Server.HtmlEncode(SelbeNixTitleT) + "</a>";
 			return linkT;
 		}
 
@@ -85,8 +85,7 @@ namespace Selbenix {
 			ds2.DBopen();
 			int cid = ds2.ChangeToInt(SelbeNix_cid.ToString());
 			rd = ds2.ExecuteOleDbDataReader("select * from Lb_Class where C_Id=" + cid + "");
-			rd.Read();
-			String name=rd["C_Name"].ToString();
+			String name=rd.Read() ? rd["C_Name"].ToString() : "";
 			rd.Close();
 			ds2.DBclose();
 			return name;
@@ -144,7 +143,7 @@ namespace Selbenix {
 					break;
 			}
 			int jp = (ds2.ChangeToInt(SelbeNix_Check.CurrentPageIndex.ToString())) + 1;
-			Lb_CheckNews("search");
+			Lb_CheckNews(Session["seaCheckNews"]==null ? "def" : "search");
 			JpData(jp);
 		}
 
@@ -197,7 +196,7 @@ namespace Selbenix {
 
 		private void Lb_jp_SelectedIndexChanged(object sender, System.EventArgs e) {
 			SelbeNix_Check.CurrentPageIndex = int.Parse(Lb_jp.SelectedItem.Text.Trim()) - 1;
-			Lb_CheckNews("search");
+			Lb_CheckNews(Session["seaCheckNews"]==null ? "def" : "search");
 		}
 
 		private void SelbeNix_Check_ItemCreated(object sender, DataGridItemEventArgs e) {

@@ -18,6 +18,7 @@ namespace Selbenix {
 		protected System.Web.UI.WebControls.Label Label1;
 
 		private void Page_Load(object sender, System.EventArgs e) {
+			news.app.APP.CheckCookies(1);
 			if (!IsPostBack) {
 				classDate();
 			}
@@ -55,7 +56,8 @@ namespace Selbenix {
 		}
 
 		private void Button2_Click(object sender, System.EventArgs e) {
-			Response.Redirect("admin_runhtml.aspx?classid="+DropDownList1.SelectedItem.Value.Trim());
+			if (DropDownList1.SelectedItem!=null)
+				Response.Redirect("admin_runhtml.aspx?classid="+DropDownList1.SelectedItem.Value.Trim());
 		}
 	}
 }

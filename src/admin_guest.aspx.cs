@@ -23,6 +23,7 @@ namespace Selbenix {
 		protected System.Web.UI.WebControls.Label CurrentPage;
 		protected System.Web.UI.WebControls.DropDownList Lb_jp;
 		private void Page_Load(object sender, System.EventArgs e) {
+			news.app.APP.CheckCookies(1);
 			if (!IsPostBack) {
 				SelbeNix("def");
 				JpData(-1);
@@ -88,7 +89,7 @@ namespace Selbenix {
 			String linkT;
 			SelbeNixTitleT = SelbeNixT.ToString();
 			SelbeNixIDT=SelbeNixID.ToString();
-			linkT="<a href=display.aspx?id="+SelbeNixIDT+ " target=_blank>"+SelbeNixTitleT+"</a>";
+			linkT="<a href=display.aspx?id="+SelbeNixIDT+ " target=_blank>"+Server.HtmlEncode(SelbeNixTitleT)+"</a>";
 			return linkT;
 		}
 		public  string Link (Object sid)

@@ -29,6 +29,7 @@ namespace Selbenix
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			APP.CheckCookies(1);
 			if(!this.IsPostBack)
 			{
 				dr1=DA2.dataReader("select * from lb_reply where body="+ReplyId()+" and name='"+"admin"+"'");
@@ -46,11 +47,13 @@ namespace Selbenix
 		public void show()
 		{
 			dr1=DA2.dataReader("select * from lb_guestbook where id="+ReplyId()+"");
-			dr1.Read();
 			Response.Write("<table cellSpacing=0 cellPadding=0 style='BORDER-COLLAPSE: collapse' width=600 align=center border=1>");
-			Response.Write("<tr height=25><td class=title><b>标题："+dr1["title"]+"</b></td></tr>");
-			Response.Write("<tr height=25><td class=tdbg>姓名："+dr1["name"].ToString()+"　email"+dr1["email"]+"　发表于"+dr1["addtime"]+"</td></tr>");
-			Response.Write("<tr><td class=tdbg>内容："+dr1["content"]+"</td></tr>");
+			if(dr1.Read())
+			{
+				Response.Write("<tr height=25><td class=title><b>标题："+Server.HtmlEncode(dr1["title"].ToString())+"</b></td></tr>");
+				Response.Write("<tr height=25><td class=tdbg>姓名："+Server.HtmlEncode(dr1["name"].ToString())+"　email"+Server.HtmlEncode(dr1["email"].ToString())+"　发表于"+dr1["addtime"]+"</td></tr>");
+				Response.Write("<tr><td class=tdbg>内容："+dr1["content"]+"</td></tr>");
+			}
 			dr1.Close();
 			string sqlstr="";
 			sqlstr="select * from lb_reply where body="+ReplyId()+" and name='"+"admin"+"'";
@@ -66,7 +69,7 @@ namespace Selbenix
 			while(dr1.Read())
 			{
 				Response.Write("<table cellSpacing=0 cellPadding=0 width=600 align=center border=0>");
-				Response.Write ("<TR><TD>"+i+"．"+dr1["huifu"]+"("+dr1["replytime"]+")</a></TD></TR>");
+				Response.Write ("<TR><TD>"+i+"．"+Server.HtmlEncode(dr1["huifu"].ToString())+"("+dr1["replytime"]+")</a></TD></TR>");
 				Response.Write("</table>");
 				i++;
 			}

@@ -20,6 +20,7 @@ namespace Selbenix
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			news.app.APP.CheckCookies(1);
 			if(Request["classid"] == null || Request["classid"]=="")
 				cid=-1;
 			else

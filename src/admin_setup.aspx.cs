@@ -90,10 +90,10 @@ namespace Selbenix
 				if (rd.HasRows) 
 				{
 					rd.Read();
-					LbNew_Title.Text = (string)rd["S_Title"];
-					LbNew_Url.Text = (string)rd["S_Url"];
-					LbNew_Logo.Text= (string)rd["S_Logo"];
-					LbNew_Banner.Text=(string)rd["S_Banner"];
+					LbNew_Title.Text = rd["S_Title"].ToString();
+					LbNew_Url.Text = rd["S_Url"].ToString();
+					LbNew_Logo.Text= rd["S_Logo"].ToString();
+					LbNew_Banner.Text=rd["S_Banner"].ToString();
 					LbNew_Copyright.Text = rd["S_Copyright"].ToString().Replace("<br>","\r\n");
 					LbNew_Board.Text = rd["S_Board"].ToString().Replace("<br>","\r\n");
 				}

@@ -201,6 +201,10 @@ namespace Selbenix
 			{
 				Response.Write(error.ToString());
 			}
+			finally 
+			{
+				ds2.DBclose();
+			}
 		}
 		// 删除用户
 		private void SelbeNix_User_DeleteCommand(object source, System.Web.UI.WebControls.DataGridCommandEventArgs e)

@@ -46,7 +46,7 @@ namespace Selbenix
 			rd=DA.dataReader("select * from lb_guestbook where id="+RequestId()+"");
 			if(rd.Read())
 			{
-				title=rd["title"].ToString();
+				title=Server.HtmlEncode(rd["title"].ToString());
 			}
 			rd.Close();
 		}
@@ -57,11 +57,13 @@ namespace Selbenix
 		public void show() 
 		{
 			dr1=DA2.dataReader("select * from lb_guestbook where id="+RequestId()+"");
-			dr1.Read();
 			Response.Write("<table cellSpacing=0 cellPadding=0 width=600 align=center border=0>");
-			Response.Write("<tr height=25 align=center><td class=title><b>标题："+dr1["title"].ToString()+"</b></td></tr>");
-			Response.Write("<tr height=25 align=center><td class=tdbg>姓名："+dr1["name"].ToString()+"　email："+dr1["email"].ToString()+"　发表于"+dr1["addtime"].ToString()+"</td></tr>");
-			Response.Write("<tr><td class=tdbg height=100 align=top>&nbsp;&nbsp;"+dr1["content"].ToString()+"</td></tr>");
+			if(dr1.Read())
+			{
+				Response.Write("<tr height=25 align=center><td class=title><b>标题："+Server.HtmlEncode(dr1["title"].ToString())+"</b></td></tr>");
+				Response.Write("<tr height=25 align=center><td class=tdbg>姓名："+Server.HtmlEncode(dr1["name"].ToString())+"　email："+Server.HtmlEncode(dr1["email"].ToString())+"　发表于"+dr1["addtime"].ToString()+"</td></tr>");
+				Response.Write("<tr><td class=tdbg height=100 align=top>&nbsp;&nbsp;"+dr1["content"].ToString()+"</td></tr>");
+			}
 			dr1.Close();
 			string sql="select * from lb_reply where body="+RequestId()+" and name='admin'";
 			dr1=DA2.dataReader(sql);
@@ -109,12 +111,12 @@ namespace Selbenix
 		{
 			string word=Textbox3.Text.Trim().Replace("'"," ");
 			if(word.Length>500)
-				this.RegisterStartupScript("btnSave_Click","<script language='javascript'>alert('字数超过500字)！');location.href=('display.aspx?id="+Request["id"]+"');</script>");
+				this.RegisterStartupScript("btnSave_Click","<script language='javascript'>alert('字数超过500字)！');location.href=('display.aspx?id="+RequestId()+"');</script>");
 			else
 			{
 				string sql="insert into lb_reply(body,huifu,lastip)values("+RequestId()+",'"+word+"','"+Request.UserHostAddress.ToString()+"')";
 				DA2.excuteSql(sql);
-				this.RegisterStartupScript("btnSave_Click","<script language='javascript'>alert('添加成功！');location.href=('display.aspx?id="+Request["id"]+"');</script>");
+				this.RegisterStartupScript("btnSave_Click","<script language='javascript'>alert('添加成功！');location.href=('display.aspx?id="+RequestId()+"');</script>");
 			}
 		}
 	}

@@ -79,7 +79,7 @@ namespace Selbenix
 		public string SelbeNix_Edit(object a,object b)
 		{
 			string title=a.ToString();
-			string title3="<a href=display.aspx?id="+b.ToString()+" target=_blank>"+title+"</a>";
+			string title3="<a href=display.aspx?id="+b.ToString()+" target=_blank>"+Server.HtmlEncode(title)+"</a>";
 			return title3;
 		}
 

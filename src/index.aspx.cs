@@ -86,7 +86,7 @@ namespace Selbenix
 					Response.Write ("</tr><tr>");
 			}
 
-			Response.Write("<tr>");
+			Response.Write("</tr>");
 		
 				
 
@@ -121,7 +121,7 @@ namespace Selbenix
 		{
 			DataTable transdt=DA3.dataTable("select top 8 * from lb_guestbook  order by addtime desc");
 			foreach(DataRow TempDataRow in transdt.Rows)
-				Response.Write("·<a href=guest.aspx target='_blank'>"+TempDataRow[ "title"]+"</a><br>");
+				Response.Write("·<a href=guest.aspx target='_blank'>"+Server.HtmlEncode(TempDataRow[ "title"].ToString())+"</a><br>");
 		}
 
 		/*======================================================
@@ -247,7 +247,7 @@ namespace Selbenix
 		{
 			string	key=keyWord.Text.Trim();
 			Type=ddl_className.SelectedItem.Value.Trim();
-			Response.Redirect("search.aspx?type="+Type+"&key="+key+"");
+			Response.Redirect("search.aspx?type="+Type+"&key="+Server.UrlEncode(key)+"");
 		}
 		//检索处理  完
 	}

@@ -68,7 +68,7 @@ namespace Selbenix
 
 		private void popedom()
 		{
-			HttpCookie cookie=Request.Cookies["UserInfo"];
+			HttpCookie cookie=news.app.APP.UserInfo;
 			LbUserGrade=cookie.Values["grade"].ToString();
 			LbUserName=cookie.Values["username"].ToString();
 			ds1.DBopen();
@@ -76,6 +76,7 @@ namespace Selbenix
 			rd.Read();
 			UserNews=rd.GetInt32(0);
 			rd.Close();
+			ds1.DBclose();
 			
 		}
 		#region Web 窗体设计器生成的代码

@@ -38,9 +38,9 @@ namespace Selbenix
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			Submit.Attributes.Add("OnClick","return checkSearchEmpty();");
-				if(Request.Cookies["UserInfo"]!=null)
+				if(news.app.APP.UserInfo!=null)
 				{
-				HttpCookie cookie=Request.Cookies["UserInfo"];
+				HttpCookie cookie=news.app.APP.UserInfo;
 				LbUserName=cookie.Values["username"].ToString();
 				LbUserGrade=cookie.Values["grade"].ToString();
 				}
@@ -66,7 +66,7 @@ namespace Selbenix
 		  }
 		private void ClassData()
 		{
-			string key=Request["key"].ToString().Replace("'","''");
+			string key=(Request["key"]+"").Replace("'","''");
 			string sql="";
 			if(Request["type"]=="0")
 				sql="select * from SelbeNix where n_title like '%"+key+"%' order by n_date desc";
@@ -188,7 +188,7 @@ namespace Selbenix
 		{
 			string Key=keyWord.Text.Trim();//检查键
 			Type=ddl_className.SelectedItem.Value.Trim();
-			Response.Redirect("search.aspx?type="+Type+"&key="+Key+"");
+			Response.Redirect("search.aspx?type="+Type+"&key="+Server.UrlEncode(Key)+"");
 		}
 		public void PageButtonClick(object sender,EventArgs e)
 		{

@@ -35,7 +35,7 @@ namespace Selbenix
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-		
+			news.app.APP.CheckCookies(1);
 		}
 
 		#region Web 窗体设计器生成的代码
@@ -128,7 +128,7 @@ namespace Selbenix
 					}
 					catch
 					{
-						Response.Write("上传成功!");
+						Response.Write("上传失败!");
 					}
 				}
 

@@ -30,9 +30,9 @@ namespace Selbenix
 	
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			if (Request.Cookies["UserInfo"] != null)
+			if (news.app.APP.UserInfo != null)
 			{ 
-				HttpCookie Cookie = Request.Cookies["UserInfo"]; 
+				HttpCookie Cookie = news.app.APP.UserInfo; 
 				LbUserName = Cookie.Values["username"].ToString(); 
 				LbUserGrade=Cookie.Values["grade"].ToString();
 			}
@@ -75,6 +75,7 @@ namespace Selbenix
 					HttpCookie userInfo = new HttpCookie("UserInfo");   
 					userInfo.Values.Add("username",rd.GetString(1).ToString()); //用户名
 					userInfo.Values.Add("grade",rd["A_Grade"].ToString());  //用户等级
+					news.app.APP.Sign(userInfo);
 					Response.AppendCookie(userInfo);
 				}
 				else
@@ -82,6 +83,7 @@ namespace Selbenix
 					HttpCookie userInfo=new HttpCookie("UserInfo");   
 					userInfo.Values.Add("username",rd.GetString(1).ToString());     
 					userInfo.Values.Add("grade",rd["A_Grade"].ToString());
+					news.app.APP.Sign(userInfo);
 					userInfo.Expires=DateTime.MaxValue;
 					Response.AppendCookie(userInfo);
 				}

@@ -46,7 +46,10 @@ namespace Selbenix
 				Session["vid"]=rd.GetValue(0).ToString();
 			}
 			else
+			{
+				Session["vid"]=0;
 				Response.Write("暂时没有记录");
+			}
 			rd.Close();
 		}
 
@@ -68,6 +71,7 @@ namespace Selbenix
 			}
 			else
 				Response.Write("暂时没有记录");
+			rd.Close();
 		}
 
 		#region Web 窗体设计器生成的代码
@@ -116,6 +120,7 @@ namespace Selbenix
 				}
 				else
 					Response.Write("暂时没有记录");
+				rd.Close();
 
 				HttpCookie userInfo=new HttpCookie("Voted");   
 				userInfo.Values.Add("voteId",Session["vid"].ToString());

@@ -72,6 +72,7 @@ namespace Selbenix
 			}
 			catch
 			{
+				Response.Write("暂时没有记录");
 			}
 		}
 

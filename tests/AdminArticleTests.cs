@@ -45,7 +45,7 @@ public class AdminArticleTests
 
 		b.Post("Submit", ("userName", "admin"), ("passWord", "admin"));
 		Assert.Contains("top.location.href=('admin_main.htm')", b.Html);
-		Assert.Equal("username=admin&grade=3", b.Cookies.GetAllCookies().Single(c => c.Name == "UserInfo").Value);
+		Assert.Matches("^username=admin&grade=3&sign=[\\w-]+$", b.Cookies.GetAllCookies().Single(c => c.Name == "UserInfo").Value);
 	}
 
 	[Fact]
@@ -95,15 +95,26 @@ public class AdminArticleTests
 		foreach (var (page, grade) in new[] { ("main.aspx", 1), ("admin_left.aspx", 1), ("admin_articleadd.aspx", 1),
 			("admin_article.aspx", 2), ("admin_articledit.aspx?nid=1&type=1", 2), ("admin_checknews.aspx", 2),
 			("admin_class.aspx", 3), ("admin_classadd.aspx", 3), ("admin_link.aspx", 3), ("admin_setup.aspx", 3), ("admin_skins.aspx", 3),
-			("admin_user.aspx", 3), ("admin_useradd.aspx", 3), ("admin_vote.aspx", 3), ("admin_voteadd.aspx", 3), ("admin_voteEdit.aspx?vid=1", 3) })
-			for (int g = 0; g < grade; g++)
+			("admin_user.aspx", 3), ("admin_useradd.aspx", 3), ("admin_vote.aspx", 3), ("admin_voteadd.aspx", 3), ("admin_voteEdit.aspx?vid=1", 3),
+			("admin_guest.aspx", 1), ("admin_reply.aspx?id=1", 1), ("admin_gethtml.aspx", 1), ("admin_runhtml.aspx", 1), ("upFile.aspx?Type=one", 1) })
+			for (int g = 0; g <= 3; g++)
 			{
+				// a cookie made by hand, unsigned by the login, gives no grade
 				var b = new Browser(site);
 				if (g > 0)
 					b.Cookies.Add(new Cookie("UserInfo", "username=visitor&grade=" + g, "/", "127.0.0.1"));
 				b.Get(page);
 				Assert.True(b.Url == "admin_login.aspx", page + " grade " + g);
 			}
+		// a clerk's signed cookie opens the clerk's pages, and no others once its grade is raised
+		string signed = User("raisedclerk", 1).Cookies.GetAllCookies().Single(c => c.Name == "UserInfo").Value;
+		foreach (var (value, page, url) in new[] { (signed, "main.aspx", "main.aspx"), (signed.Replace("grade=1", "grade=3"), "admin_user.aspx", "admin_login.aspx") })
+		{
+			var b = new Browser(site);
+			b.Cookies.Add(new Cookie("UserInfo", value, "/", "127.0.0.1"));
+			b.Get(page);
+			Assert.Equal(url, b.Url);
+		}
 	}
 
 	[Fact]
@@ -112,7 +123,7 @@ public class AdminArticleTests
 		string cid = ClassId("列表类");
 		site.Sql("with recursive c(i) as (select 1 union all select i+1 from c where i<21) insert into SelbeNix(n_cid,n_title,n_publisher,n_check,n_date)"
 			+ $" select {cid},'列表新闻'||i||'号','admin',1,'2099-01-'||printf('%02d',i)||' 08:00:00' from c;"
-			+ $"insert into SelbeNix(n_cid,n_title,n_check) values({cid},'列表待审新闻',0)");
+			+ $"insert into SelbeNix(n_cid,n_title,n_check) values({cid},'列表待审新闻',0),({cid},'<b>列表标记</b>',1)");
 		var b = site.Login();
 		b.Get("admin_article.aspx");
 		Assert.DoesNotContain("列表待审新闻", b.Html);
@@ -120,6 +131,7 @@ public class AdminArticleTests
 		string id = site.Sql("select n_id from SelbeNix where n_title='列表新闻21号'");
 		Assert.Contains($"<a href=show.aspx?nid={id} target=_blank>列表新闻21号</a></td><td>列表类</td>", b.Html);
 		Assert.Contains($"<a href=admin_articledit.aspx?nid={id}&type=1>修改</a>", b.Html);
+		Assert.Contains(" target=_blank>&lt;b&gt;列表标记&lt;/b&gt;</a>", b.Html);
 		Assert.Contains("return confirm(&#39;确定删除选定记录吗?&#39;)", b.Html);
 		Assert.DoesNotContain(">列表新闻1号<", b.Html);
 
@@ -139,6 +151,13 @@ public class AdminArticleTests
 		b.Click(">列表新闻12号<", "删除");
 		Assert.Contains("删除成功", b.Alerts());
 		Assert.Equal("0", site.Sql("select count(*) from SelbeNix where n_title='列表新闻12号'"));
+
+		// the jump list pages through the search, not through all news
+		b.Get("admin_article.aspx");
+		b.Post("Submit", ("keyword", "列表"));
+		b.Post(null, ("__EVENTTARGET", "Lb_jp"), ("Lb_jp", "2"));
+		Assert.Equal("第2页/共2页", Page(b.Html));
+		Assert.DoesNotContain(">列表新闻", b.Html);
 	}
 
 	[Fact]
@@ -180,6 +199,10 @@ public class AdminArticleTests
 			("src2", new Upload("src2", "pic.png", new byte[] { 137, 80, 78, 71 }, "image/png")));
 		Assert.Contains("对不起！请您选择jpg或者gif格式的图片！", b.Alerts());
 		Assert.Equal("0", site.Sql("select count(*) from SelbeNix where n_title='带PNG的新闻'"));
+		b.Get("admin_articleadd.aspx");
+		b.Post("Submit1", ("ddl_class", "def"), ("Lb_Title", "无类别的新闻"), ("Freetextbox1", "正文"));
+		Assert.Contains("请选择类别！", b.Alerts());
+		Assert.Equal("0", site.Sql("select count(*) from SelbeNix where n_title='无类别的新闻'"));
 
 		site.Sql("create table keep_class as select * from Lb_Class; delete from Lb_Class");
 		try
@@ -229,6 +252,8 @@ public class AdminArticleTests
 		row = site.Sql($"select n_title,n_content,n_bpic from SelbeNix where n_id={id}").Split('|');
 		Assert.Equal(new[] { "再改的新闻", "新正文" }, row[..2]);
 		Assert.Equal(300, Width(row[2]));
+		// an unknown article opens an empty form
+		Assert.Contains("name=\"Lb_Title\"", b.Get("admin_articledit.aspx?nid=0&type=1"));
 	}
 
 	[Fact]
@@ -237,12 +262,13 @@ public class AdminArticleTests
 		string cid = ClassId("审核类");
 		site.Sql("with recursive c(i) as (select 1 union all select i+1 from c where i<21) insert into SelbeNix(n_cid,n_title,n_publisher,n_check,n_date)"
 			+ $" select {cid},'审核新闻'||i||'号','clerk',0,'2099-02-'||printf('%02d',i)||' 08:00:00' from c;"
-			+ $"insert into SelbeNix(n_cid,n_title,n_check) values({cid},'审核已发布',1)");
+			+ $"insert into SelbeNix(n_cid,n_title,n_check) values({cid},'审核已发布',1),({cid},'<b>审核标记</b>',0)");
 		var b = User("checkreviewer", 2);
 		b.Get("admin_checknews.aspx");
 		Assert.DoesNotContain("审核已发布", b.Html);
 		string id = site.Sql("select n_id from SelbeNix where n_title='审核新闻21号'");
 		Assert.Contains($"<a href=admin_articledit.aspx?nid={id}&type=2>审核新闻21号</a></td><td>审核类</td>", b.Html);
+		Assert.Contains("&type=2>&lt;b&gt;审核标记&lt;/b&gt;</a>", b.Html);
 		Assert.DoesNotContain(">审核新闻1号<", b.Html);
 		b.Post(null, ("__EVENTTARGET", "b3"));
 		Assert.StartsWith("第2页", Page(b.Html));

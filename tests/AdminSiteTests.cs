@@ -62,12 +62,12 @@ public class AdminSiteTests
 	public void GuestbookNewestFirstWithLinksDeletesRepliesAndPages()
 	{
 		for (int i = 10; i < 26; i++)
-			site.Sql("insert into lb_guestbook(name,title,content,addtime) values('客','管留言" + i + "','内容','2999-01-01 00:00:" + i + "')");
+			site.Sql("insert into lb_guestbook(name,title,content,addtime) values('客','管留言" + i + (i == 24 ? "<i>标记</i>" : "") + "','内容','2999-01-01 00:00:" + i + "')");
 		string id = site.Sql("select id from lb_guestbook where title='管留言25'");
 		site.Sql("insert into lb_reply(body,huifu) values(" + id + ",'回一'); insert into lb_reply(body,name,huifu) values(" + id + ",'admin','回二')");
 		var b = site.Login();
 		b.Get("admin_guest.aspx");
-		Assert.True(b.Html.IndexOf(">管留言25<") < b.Html.IndexOf(">管留言24<"));
+		Assert.True(b.Html.IndexOf(">管留言25<") < b.Html.IndexOf(">管留言24&lt;i&gt;标记&lt;/i&gt;<"));
 		Assert.Contains("<a href=display.aspx?id=" + id + " target=_blank>管留言25</a>", b.Html);
 		Assert.Contains("<a href=admin_reply.aspx?id=" + id + " target=_blank>回复</a>", b.Html);
 		Assert.DoesNotContain(">管留言10<", b.Html);
@@ -86,12 +86,12 @@ public class AdminSiteTests
 	[Fact]
 	public void AdminReplyIsAddedThenLoadedAndUpdated()
 	{
-		site.Sql("insert into lb_guestbook(name,email,title,content) values('网友丙','c@example.org','求回复','留言正文'); insert into lb_reply(body,huifu) select max(id),'网友跟帖' from lb_guestbook");
+		site.Sql("insert into lb_guestbook(name,email,title,content) values('网友丙','c@example.org','求回复','留言正文'); insert into lb_reply(body,huifu) select max(id),'网友<b>跟帖</b>' from lb_guestbook");
 		string id = site.Sql("select max(id) from lb_guestbook");
 		var b = site.Login();
 		b.Get("admin_reply.aspx?id=" + id);
 		Assert.Contains("标题：求回复", b.Html);
-		Assert.Contains("1．网友跟帖(", b.Html);
+		Assert.Contains("1．网友&lt;b&gt;跟帖&lt;/b&gt;(", b.Html);
 		b.Post("Submit1", ("Textbox3", "第一行\r\n第二行"));
 		Assert.Contains("添加成功！", b.Alerts());
 		Assert.Equal("第一行<br>第二行", site.Sql("select huifu from lb_reply where name='admin' and body=" + id));

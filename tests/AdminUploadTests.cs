@@ -18,7 +18,7 @@ public class AdminUploadTests
 		site.Sql("insert into Lb_Class(C_Name) values('静态" + tag + "'); insert into Lb_Class(C_Name) values('空类" + tag + "');"
 			+ "insert into SelbeNix(n_cid,n_title,n_content,n_check,n_path) select C_Id,'静态甲" + tag + "','正文',1,'Article/" + tag + "/a.html' from Lb_Class where C_Name='静态" + tag + "';"
 			+ "insert into SelbeNix(n_cid,n_title,n_content,n_check,n_path) select C_Id,'静态乙" + tag + "','正文',1,'Article/" + tag + "/b/b.html' from Lb_Class where C_Name='静态" + tag + "';");
-		var b = new Browser(site);
+		var b = site.Login();
 		b.Get("admin_gethtml.aspx");
 		b.Post("Button2", ("DropDownList1", site.Sql("select C_Id from Lb_Class where C_Name='静态" + tag + "'")));
 		int steps = 0;
@@ -49,7 +49,7 @@ public class AdminUploadTests
 	[Fact]
 	public void PictureUploadKeepsJpgOrGifAndMakesThumbnailForTwo()
 	{
-		var b = new Browser(site);
+		var b = site.Login();
 		b.Get("upFile.aspx?Type=two");
 		b.Post("btnUp", ("upFile1", new Upload("upFile1", "a.gif", Site.Gif(300, 200), "image/gif")));
 		string name = Regex.Match(b.Html, "^upfile/(\\d+\\.gif)上传成功!").Groups[1].Value;
@@ -69,6 +69,11 @@ public class AdminUploadTests
 		b.Post("btnUp", ("upFile1", new Upload("upFile1", "c.png", Site.Gif(40, 30), "image/png")));
 		Assert.Contains("对不起！785请您选择jpg或者gif格式的图片！", b.Alerts());
 		Assert.Equal(count, Directory.GetFiles(Local("upfile")).Length);
+
+		// a file that is no picture makes no thumbnail, and says so
+		b.Get("upFile.aspx?Type=two");
+		b.Post("btnUp", ("upFile1", new Upload("upFile1", "d.gif", new byte[] { 1, 2, 3 }, "image/gif")));
+		Assert.Matches("^upfile/\\d+\\.gif上传失败!", b.Html);
 	}
 
 	[Fact]

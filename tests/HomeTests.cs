@@ -16,7 +16,7 @@ public class HomeTests
 			+ "insert into SelbeNix(n_cid,n_hit,n_commend,n_index,n_title,n_content,n_check,n_ispic,n_spic) select C_Id,150,1,1,'一二三四五六七八九十一二三四五六七八九十超长标题尾巴','正文',1,1,'upimage/s1.jpg' from Lb_Class where C_Name='首页体育';"
 			+ "insert into SelbeNix(n_cid,n_index,n_title,n_check) select C_Id,1,'待审核的首页新闻',0 from Lb_Class where C_Name='首页财经';"
 			+ "insert into Lb_Links(l_pic,l_title,l_url) values('images/link88.gif','合作网站','http://example.org/');"
-			+ "insert into lb_guestbook(name,title,content) values('访客','首页留言标题','内容');");
+			+ "insert into lb_guestbook(name,title,content) values('访客','<b>首页留言标题</b>','内容');");
 		var b = new Browser(site);
 		string html = b.Get("index.aspx");
 		string id = site.Sql("select C_Id from Lb_Class where C_Name='首页体育'");
@@ -25,7 +25,7 @@ public class HomeTests
 		Assert.Contains("一二三四五六七八九十一二三四五六七八九十</a>", html);   // the class block cuts titles to 20
 		Assert.Contains("src='upimage/s1.jpg'", html);                      // picture news
 		Assert.DoesNotContain("待审核的首页新闻", html);
-		Assert.Contains("首页留言标题", html);
+		Assert.Contains(">&lt;b&gt;首页留言标题&lt;/b&gt;</a>", html);
 		Assert.Contains("src='images/link88.gif' alt='合作网站'", html);
 		Assert.Contains("欢迎光临本站！", html);
 		Assert.Contains("版权所有 新闻网", html);
@@ -87,6 +87,11 @@ public class HomeTests
 
 		b.Post("Submit1", ("username", "admin"), ("password", "admin"), ("LoginTime", "1"));
 		Assert.True(b.Cookies.GetAllCookies().Single(c => c.Name == "UserInfo").Expires == DateTime.MinValue);
+
+		// a cookie made by hand logs no one in
+		var forged = new Browser(site);
+		forged.Cookies.Add(new System.Net.Cookie("UserInfo", "username=admin&grade=3", "/", "127.0.0.1"));
+		Assert.DoesNotContain("LbUserName", forged.Get("index.aspx"));
 	}
 
 	[Fact]

@@ -160,12 +160,13 @@ public class PublicTests
 		site.Sql(sql + "insert into lb_reply(body,huifu) select id,'回' from lb_guestbook where title='留言簿11';"
 			+ "insert into lb_reply(body,name,huifu) select id,'admin','管' from lb_guestbook where title='留言簿11';");
 		string id = site.Sql("select id from lb_guestbook where title='留言簿11'");
+		site.Sql("update lb_guestbook set title='留言簿<b>10</b>' where title='留言簿10'");
 		var b = new Browser(site);
 		try
 		{
 			b.Get("guest.aspx");
 			Assert.Contains("<a href=display.aspx?id=" + id + " target=_blank>留言簿11</a></td><td>留客11</td><td>2</td>", b.Html);
-			Assert.True(b.Html.IndexOf("留言簿11") < b.Html.IndexOf("留言簿10"));
+			Assert.True(b.Html.IndexOf("留言簿11") < b.Html.IndexOf(">留言簿&lt;b&gt;10&lt;/b&gt;</a>"));
 			Assert.DoesNotContain(">留言簿1<", b.Html);
 			Assert.Matches("第1页/共\\d+页", b.Html);
 			b.Post(null, ("__EVENTTARGET", "b3"));
@@ -195,13 +196,14 @@ public class PublicTests
 	[Fact]
 	public void MessagePageShowsRepliesAndTakesVisitorReplyUpTo500()
 	{
-		site.Sql("insert into lb_guestbook(name,email,title,content) values('丁','ding@example.org','丁的留言','<p>丁的内容</p>');"
+		site.Sql("insert into lb_guestbook(name,email,title,content) values('<i>丁</i>','ding@example.org','丁的留言','<p>丁的内容</p>');"
 			+ "insert into lb_reply(body,name,huifu) values(last_insert_rowid(),'admin','管理员答丁');");
 		string id = site.Sql("select id from lb_guestbook where title='丁的留言'");
 		var b = new Browser(site);
 		b.Get("display.aspx?id=" + id);
 		Assert.Contains("<b>标题：丁的留言</b>", b.Html);
 		Assert.Contains("<p>丁的内容</p>", b.Html);
+		Assert.Contains("姓名：&lt;i&gt;丁&lt;/i&gt;", b.Html);
 		Assert.Contains("管理员回复: <br>管理员答丁", b.Html);
 		b.Post("Submit1", ("Textbox3", "网友说 <b>a&b</b>"));
 		Assert.Contains("添加成功！", b.Alerts());
@@ -209,6 +211,7 @@ public class PublicTests
 		b.Post("Submit1", ("Textbox3", new string('长', 501)));
 		Assert.Contains("字数超过500字)！", b.Alerts());
 		Assert.Equal("1", site.Sql("select count(*) from lb_reply where body=" + id + " and name is null"));
+		Assert.DoesNotContain("标题：", b.Get("display.aspx?id=0"));
 	}
 
 	string NewPoll(string title, params (string option, int count)[] options)
@@ -223,6 +226,8 @@ public class PublicTests
 	[Fact]
 	public void PollPageVotesOnceAndOpensResults()
 	{
+		site.Sql("update Lb_Vote set v_index=0");
+		Assert.StartsWith("暂时没有记录", new Browser(site).Get("vote.aspx"));
 		string vid = NewPoll("投票页调查", ("页选项甲", 0), ("页选项乙", 0));
 		var b = new Browser(site);
 		b.Get("vote.aspx");

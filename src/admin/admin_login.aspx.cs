@@ -46,6 +46,7 @@ namespace Selbenix.admin
 				HttpCookie UserInfo=new HttpCookie("UserInfo");
 				UserInfo.Values.Add("username",rd.GetString(1).ToString());
 				UserInfo.Values.Add("grade",rd["A_Grade"].ToString());
+				news.app.APP.Sign(UserInfo);
 				Response.AppendCookie(UserInfo);
 				Response.Write("<script>top.location.href=('admin_main.htm');</script>");
 			}

@@ -3,8 +3,10 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Text;
 using System.Text.RegularExpressions;
 using System.Web;
+using System.Web.Security;
 using news.DAL;
 
 namespace news.app
@@ -14,12 +16,34 @@ namespace news.app
 	/// </summary>
 	public class APP
 	{
+		//登录时给 UserInfo cookie 签名，用户名与等级改动后签名即不符
+		public static void Sign(HttpCookie cookie)
+		{
+			cookie.Values.Add("sign", HttpServerUtility.UrlTokenEncode(MachineKey.Protect(Encoding.UTF8.GetBytes(cookie.Values["username"] + "\n" + cookie.Values["grade"]), "UserInfo")));
+		}
+
+		//签名相符的 UserInfo cookie，否则为 null
+		public static HttpCookie UserInfo
+		{
+			get
+			{
+				HttpCookie cookie = HttpContext.Current.Request.Cookies["UserInfo"];
+				try
+				{
+					if (cookie != null && Encoding.UTF8.GetString(MachineKey.Unprotect(HttpServerUtility.UrlTokenDecode(cookie.Values["sign"]), "UserInfo")) == cookie.Values["username"] + "\n" + cookie.Values["grade"])
+						return cookie;
+				}
+				catch (Exception) {}
+				return null;
+			}
+		}
+
 		//用户等级：1 录入员，2 审核员，3 管理员
 		public static int grade
 		{
 			get
 			{
-				HttpCookie cookie = HttpContext.Current.Request.Cookies["UserInfo"];
+				HttpCookie cookie = UserInfo;
 				int g = 0;
 				if (cookie != null)
 					int.TryParse(cookie.Values["grade"], out g);
@@ -31,7 +55,7 @@ namespace news.app
 		{
 			get
 			{
-				HttpCookie cookie = HttpContext.Current.Request.Cookies["UserInfo"];
+				HttpCookie cookie = UserInfo;
 				return cookie == null ? "" : cookie.Values["username"];
 			}
 		}
