@@ -25,8 +25,8 @@ namespace Selbenix
 			{
 				int id=0;
 				try { id=int.Parse(Request["id"]); } catch(Exception) {}
-				hits = news.app.APP2.getInt("select n_hit from selbenix where n_id="+id+"");
-				news.DAL.DA2.excuteSql("update SelbeNix set n_hit=n_hit+1 where n_id="+id+"");
+				hits = news.app.APP.getInt("select n_hit from selbenix where n_id="+id+"");
+				news.DAL.DA.executeSql("update SelbeNix set n_hit=n_hit+1 where n_id="+id+"");
 			}
 		}
 		#region Web 窗体设计器生成的代码

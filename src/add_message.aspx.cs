@@ -35,7 +35,7 @@ namespace Selbenix
         private void Submit1_ServerClick(object sender, EventArgs e)
         {
             string strSql = "INSERT INTO lb_guestbook(name, sex, email, title, content, lastip)VALUES ('" + this.TextBox2.Text.Trim().Replace("'", "''") + "','" + this.RadioButtonList1.SelectedItem.Value.Trim().Replace("'", "''") + "','" + this.Textbox3.Text.Trim().Replace("'", "''") + "','" + this.textbox1.Text.Trim().Replace("'", "''") + "','" + this.freetextbox2.Text.Replace("'", "''") + "','" + base.Request.UserHostAddress.ToString() + "')";
-            news.DAL.DA2.excuteSql(strSql);
+            news.DAL.DA.executeSql(strSql);
             this.Page.RegisterStartupScript("btnSave_Click", "<script language='javascript'>alert('添加成功！');location.href=('guest.aspx');</script>");
         }
     }

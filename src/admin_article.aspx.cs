@@ -110,7 +110,7 @@ namespace Selbenix
         {
             int num = int.Parse(this.SelbeNix_Article.DataKeys[e.Item.ItemIndex].ToString());
             string strSql = "delete from SelbeNix WHERE n_id = " + num + "";
-            news.DAL.DA.excuteSql(strSql);
+            news.DAL.DA.executeSql(strSql);
             this.Page.RegisterStartupScript("btnSave_Click", "<script language='javascript'>alert('删除成功');location.href=('admin_article.aspx');</script>");
         }
 

@@ -39,7 +39,7 @@ namespace Selbenix
 
         private void classDate()
         {
-            this.dt1 = news.DAL.DA2.dataTable("select * from Lb_Class");
+            this.dt1 = news.DAL.DA.dataTable("select * from Lb_Class");
             if (this.dt1.DefaultView.Count == 0)
             {
                 this.News_Error.Text = "目前没有类别,请先添加一级分类";
@@ -171,7 +171,7 @@ namespace Selbenix
                     "insert into SelbeNix([n_cid],[n_commend],[n_index],[n_title],[n_author],[n_content],[n_publisher],[n_check],[n_ispic],[n_spic],[n_bpic],[n_path])values(", this.Lb_Classid, ",", this.Lb_IsCommend, ",", this.Lb_IsIndex, ",'", str, "','", str3, "','", str2, "','", 
                     this.Publisher.Replace("'", "''"), "',", num, ",", num2, ",'", str10, "','", str11, "','", str13, "')"
                  };
-                news.DAL.DA2.excuteSql(string.Concat(objArray1));
+                news.DAL.DA.executeSql(string.Concat(objArray1));
                 this.Page.RegisterStartupScript("btnSave_Click", "<script language='javascript'>alert('添加成功');location.href=('admin_articleadd.aspx');</script>");
             }
             catch (OleDbException exception)

@@ -50,7 +50,7 @@ namespace Selbenix
             string str = "";
             int nid;
             int.TryParse(base.Request["nid"], out nid);
-            this.dr1 = news.DAL.DA2.dataReader("select * from SelbeNix where n_id=" + nid + "");
+            this.dr1 = news.DAL.DA.dataReader("select * from SelbeNix where n_id=" + nid + "");
             if (this.dr1.Read())
             {
                 this.Lb_Title.Text = this.dr1["n_title"].ToString();
@@ -77,7 +77,7 @@ namespace Selbenix
                 }
             }
             this.dr1.Close();
-            this.dt1 = news.DAL.DA2.dataTable("select * from Lb_Class");
+            this.dt1 = news.DAL.DA.dataTable("select * from Lb_Class");
             this.ddl_class.DataSource = this.dt1;
             this.ddl_class.DataTextField = "C_Name";
             this.ddl_class.DataValueField = "C_Id";
@@ -185,7 +185,7 @@ namespace Selbenix
                  };
                 strSql = string.Concat(objArray2);
             }
-            news.DAL.DA2.excuteSql(strSql);
+            news.DAL.DA.executeSql(strSql);
             if (HttpContext.Current.Request["type"].ToString() == "1")
             {
                 this.Page.RegisterStartupScript("btnSave_Click", "<script language='javascript'>alert('修改成功');location.href=('admin_article.aspx');</script>");

@@ -25,7 +25,7 @@ namespace Selbenix {
 		}
 
 		private void classDate() {
-			dt1=news.DAL.DA2.dataTable("select * from Lb_Class");
+			dt1=news.DAL.DA.dataTable("select * from Lb_Class");
 			if (dt1.DefaultView.Count==0) Label1.Text="目前没有类别,请先添加一级分类";
 			else {
 				DropDownList1.DataSource=dt1;

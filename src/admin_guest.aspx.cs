@@ -70,7 +70,7 @@ namespace Selbenix {
 			String sql="";
 			if (ShowType=="def") sql = "select * from lb_guestbook order by addtime desc";
 			try {
-				dt1=news.DAL.DA2.dataTable(sql);
+				dt1=news.DAL.DA.dataTable(sql);
 				SelbeNix_Article.DataSource=dt1;
 				SelbeNix_Article.DataBind();
 				CurrentPage.Text="第"+(SelbeNix_Article.CurrentPageIndex + 1)+"页";
@@ -123,8 +123,8 @@ namespace Selbenix {
 			int DelNewsID=int.Parse(SelbeNix_Article.DataKeys[e.Item.ItemIndex].ToString());
 			String sql="delete from lb_guestbook WHERE id = "+DelNewsID+"";
 			String reply="delete from lb_reply where body="+DelNewsID;
-			news.DAL.DA2.excuteSql(sql);
-			news.DAL.DA2.excuteSql(reply);
+			news.DAL.DA.executeSql(sql);
+			news.DAL.DA.executeSql(reply);
 			this.RegisterStartupScript("btnSave_Click","<script language='javascript'>alert('删除成功');location.href=('admin_guest.aspx');</script>");
 		}
 

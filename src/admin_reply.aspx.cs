@@ -32,11 +32,11 @@ namespace Selbenix
 			APP.CheckCookies(1);
 			if(!this.IsPostBack)
 			{
-				dr1=DA2.dataReader("select * from lb_reply where body="+ReplyId()+" and name='"+"admin"+"'");
+				dr1=DA.dataReader("select * from lb_reply where body="+ReplyId()+" and name='"+"admin"+"'");
 				if(dr1.Read())
 				{
 					dr1.Close();
-					this.Textbox3.Text=APP2.getString("select iif(isnull(huifu),'',huifu)  from lb_reply where  body="+ReplyId()+" and name='"+"admin"+"'");
+					this.Textbox3.Text=APP.getString("select iif(isnull(huifu),'',huifu)  from lb_reply where  body="+ReplyId()+" and name='"+"admin"+"'");
 					this.Textbox3.Text=this.Textbox3.Text.Replace("<br>","\r\n");
 				}
 				else
@@ -46,7 +46,7 @@ namespace Selbenix
 
 		public void show()
 		{
-			dr1=DA2.dataReader("select * from lb_guestbook where id="+ReplyId()+"");
+			dr1=DA.dataReader("select * from lb_guestbook where id="+ReplyId()+"");
 			Response.Write("<table cellSpacing=0 cellPadding=0 style='BORDER-COLLAPSE: collapse' width=600 align=center border=1>");
 			if(dr1.Read())
 			{
@@ -57,14 +57,14 @@ namespace Selbenix
 			dr1.Close();
 			string sqlstr="";
 			sqlstr="select * from lb_reply where body="+ReplyId()+" and name='"+"admin"+"'";
-			dr1=DA2.dataReader(sqlstr);
+			dr1=DA.dataReader(sqlstr);
 			if(dr1.Read())
 				Response.Write("<tr><td><span style='color:blue'>管理员回复: <br>"+dr1["huifu"]+"</spn></td></tr>");
 			dr1.Close();
 			
 			Response.Write("</table>");
 			Response.Write("<br><table cellSpacing=0 cellPadding=0 width=600 align=center border=0><tr><td>网友回复</td></tr></table>");
-			dr1=DA2.dataReader("select * from lb_reply where body="+ReplyId()+" and name is null" );
+			dr1=DA.dataReader("select * from lb_reply where body="+ReplyId()+" and name is null" );
 			int i=1;
 			while(dr1.Read())
 			{
@@ -102,19 +102,19 @@ namespace Selbenix
 				string huifu=Textbox3.Text.Trim().Replace("\r\n","<br>").Replace("'"," ");
 				string sqlstr="";
 			    sqlstr="select * from lb_reply where body="+ReplyId()+" and name='"+"admin"+"'";
-				dr1=DA2.dataReader(sqlstr);
+				dr1=DA.dataReader(sqlstr);
 				if(dr1.Read())
 				{
 					sqlstr="update lb_reply set huifu='"+huifu+"',replytime='"+System.DateTime.Now.ToString()+"' where  body="+ReplyId()+" and name='"+"admin"+"'";
 					dr1.Close();
-					DA2.excuteSql(sqlstr);
+					DA.executeSql(sqlstr);
 					this.RegisterStartupScript("btnSave_Click","<script language='javascript'>alert('修改成功！');location.href=('admin_reply.aspx?id="+ReplyId()+"');</script>");
 				}
 				else
 				{
 					dr1.Close();
 					sqlstr="insert into lb_reply(name,body,huifu,lastip)values('"+"admin"+"',"+ReplyId()+",'"+huifu+"','"+Request.UserHostAddress.ToString()+"')";
-					DA2.excuteSql(sqlstr);
+					DA.executeSql(sqlstr);
 					this.RegisterStartupScript("btnSave_Click","<script language='javascript'>alert('添加成功！');location.href=('admin_reply.aspx?id="+ReplyId()+"');</script>");
 				}
 		}

@@ -37,7 +37,7 @@ namespace Selbenix
 					sqlstr="select * from selbenix";
 				else
 					sqlstr="select * from selbenix where n_cid="+cid+"";
-				dt1=DA2.dataTable(sqlstr);
+				dt1=DA.dataTable(sqlstr);
 				if(dt1.DefaultView.Count==0)
 				{
 					Response.Write ("<script>alert('没有数据!')</script>");

@@ -40,7 +40,7 @@ namespace Selbenix
 			string FTB=Request.Form["LbNew_Vote"].Replace("'","");
 			string[] hh=System.Text.RegularExpressions.Regex.Split(FTB, "\r\n");
 			string sql = "insert into Lb_Vote([v_title],[v_index])values('"+SelbeNixTitle+"',"+LbVoteIndex+");";
-			DA.excuteSql(sql);
+			DA.executeSql(sql);
 
 			rd = DA.dataReader("select max(v_id) as v1 from Lb_Vote");
 			if(rd.Read()) 
@@ -54,7 +54,7 @@ namespace Selbenix
 				if(hh[i]!=""&&hh[i]!=" ")
 				{
 				string sql1 = "insert into Lb_Voteoption([o_option],[o_vid])values('"+hh[i]+"',"+vid1+");";
-				DA.excuteSql(sql1);
+				DA.executeSql(sql1);
 				}
 				
 			}					

@@ -69,9 +69,9 @@ namespace Selbenix
 				LbVoteIndex = 0;
 			}
 			String sql = "update Lb_Vote set v_title='"+SelbeNixTitle+"',v_index="+LbVoteIndex+" where v_id="+VoteId()+"";
-			DA.excuteSql(sql);
+			DA.executeSql(sql);
 			string sql1 = "delete from Lb_VoteOption where o_vid= "+VoteId()+"";
-			DA.excuteSql(sql1);
+			DA.executeSql(sql1);
 			string FTB=Request.Form["LbNew_Vote"].Replace("'","");
 			string[] hh=System.Text.RegularExpressions.Regex.Split(FTB, "\r\n");			
 			for(int i=0;i<hh.Length;i++)
@@ -79,7 +79,7 @@ namespace Selbenix
 				if(hh[i]!=""&&hh[i]!=" ")
 				{
 				string sql2 = "insert into Lb_Voteoption([o_option],[o_vid])values('"+hh[i]+"',"+VoteId()+");";
-				DA.excuteSql(sql2);
+				DA.executeSql(sql2);
 				}
 				
 			}					

@@ -20,7 +20,7 @@ namespace Selbenix
         
 		private void Lb_bottom()
 		{
-			DataTable setup = DA3.dataTable("select * from Lb_Setup");
+			DataTable setup = DA.dataTable("select * from Lb_Setup");
 			Lb_Copyright=setup.Rows[0][5].ToString();
 			Lb_Copyright +="<p><a href=http://www.daltania.com target=_blank>Powered by selbenix</a>";
 			Label1.Text = Lb_Copyright;

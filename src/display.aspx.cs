@@ -56,7 +56,7 @@ namespace Selbenix
 
 		public void show() 
 		{
-			dr1=DA2.dataReader("select * from lb_guestbook where id="+RequestId()+"");
+			dr1=DA.dataReader("select * from lb_guestbook where id="+RequestId()+"");
 			Response.Write("<table cellSpacing=0 cellPadding=0 width=600 align=center border=0>");
 			if(dr1.Read())
 			{
@@ -66,14 +66,14 @@ namespace Selbenix
 			}
 			dr1.Close();
 			string sql="select * from lb_reply where body="+RequestId()+" and name='admin'";
-			dr1=DA2.dataReader(sql);
+			dr1=DA.dataReader(sql);
 			if(dr1.Read())
 				Response.Write("<tr><td class=tdbg><span style='color:blue'>管理员回复: <br>"+dr1["huifu"]+"</spn></td></tr>");
 			dr1.Close();
 
 			Response.Write("</table>");
 
-			dr1=DA2.dataReader("select * from lb_reply where body="+RequestId()+" and name is null");
+			dr1=DA.dataReader("select * from lb_reply where body="+RequestId()+" and name is null");
 			Response.Write("<br><table cellSpacing=0 cellPadding=0 width=600 align=center border=0><tr><td>网友回复</td></tr></table>");
 			int i=1;
 		while(dr1.Read())
@@ -115,7 +115,7 @@ namespace Selbenix
 			else
 			{
 				string sql="insert into lb_reply(body,huifu,lastip)values("+RequestId()+",'"+word+"','"+Request.UserHostAddress.ToString()+"')";
-				DA2.excuteSql(sql);
+				DA.executeSql(sql);
 				this.RegisterStartupScript("btnSave_Click","<script language='javascript'>alert('添加成功！');location.href=('display.aspx?id="+RequestId()+"');</script>");
 			}
 		}

@@ -52,7 +52,7 @@ namespace Selbenix
 				 ItemSQL="select * from lb_guestbook order by addtime desc";					
 			try
 			{
-				dt1=DA2.dataTable(ItemSQL);
+				dt1=DA.dataTable(ItemSQL);
 				SelbeNix_Article.DataSource=dt1;
 				SelbeNix_Article.DataBind();
 				CurrentPage.Text="第"+(SelbeNix_Article.CurrentPageIndex+1).ToString()+"页";
@@ -85,7 +85,7 @@ namespace Selbenix
 
 		public string ReplyCount(object a)
 		{
-			string rep=APP2.getInt("select count(*) from lb_reply where body="+a.ToString()+"").ToString();
+			string rep=APP.getInt("select count(*) from lb_reply where body="+a.ToString()+"").ToString();
 			return rep;
 		}
 

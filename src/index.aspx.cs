@@ -40,13 +40,13 @@ namespace Selbenix
 		
 		private void Lb_Stup()
 		{
-			DataTable scriptdt = DA3.dataTable("select * from Lb_Setup");
+			DataTable scriptdt = DA.dataTable("select * from Lb_Setup");
 			Lb_scriptName=scriptdt.Rows[0]["S_ScriptName"].ToString();
 			Lb_scriptCode=scriptdt.Rows[0]["S_ScriptCode"].ToString();
 		}
 		public void leftViewClass()
 		{					
-			DataTable classdt = DA3.dataTable("select * from Lb_Class");
+			DataTable classdt = DA.dataTable("select * from Lb_Class");
 			
 			Response.Write("<tr>");
 			foreach(DataRow TempDataRow in classdt.Rows)
@@ -67,7 +67,7 @@ namespace Selbenix
 		public void list_picNews()
 		{
 			int i=0;
-			DataTable pnewsdt = DA3.dataTable("select top 8 * from Selbenix where n_check=1 and n_ispic=1 order by n_date desc");
+			DataTable pnewsdt = DA.dataTable("select top 8 * from Selbenix where n_check=1 and n_ispic=1 order by n_date desc");
 			Response.Write("<tr>");
 			foreach(DataRow TempDataRow in pnewsdt.Rows)
 			{
@@ -98,7 +98,7 @@ namespace Selbenix
 		public void list_hot()
 		{
 
-			DataTable hotnewsdt = DA3.dataTable("select top 8 * from Selbenix where n_check=1 and n_hit>100 order by n_hit desc");
+			DataTable hotnewsdt = DA.dataTable("select top 8 * from Selbenix where n_check=1 and n_hit>100 order by n_hit desc");
 			foreach(DataRow TempDataRow in hotnewsdt.Rows)
 			{
 				Response.Write("·<a href="+ urlFormat.NewsUrl( int.Parse( TempDataRow["n_id"].ToString() )  ) + " target='_blank'>" + TempDataRow["n_title"] + "</a><br>");
@@ -110,7 +110,7 @@ namespace Selbenix
 		public void list_board()
 		{
 
-			DataTable boarddt=DA3.dataTable("select S_Board from Lb_Setup");
+			DataTable boarddt=DA.dataTable("select S_Board from Lb_Setup");
 			Response.Write(boarddt.Rows[0][0].ToString());
 		}
 
@@ -119,7 +119,7 @@ namespace Selbenix
 		========================================================*/
 		public void list_guest()
 		{
-			DataTable transdt=DA3.dataTable("select top 8 * from lb_guestbook  order by addtime desc");
+			DataTable transdt=DA.dataTable("select top 8 * from lb_guestbook  order by addtime desc");
 			foreach(DataRow TempDataRow in transdt.Rows)
 				Response.Write("·<a href=guest.aspx target='_blank'>"+Server.HtmlEncode(TempDataRow[ "title"].ToString())+"</a><br>");
 		}
@@ -130,7 +130,7 @@ namespace Selbenix
 		public void list_link()
 		{
 			
-			DataTable dt=DA3.dataTable("select * from Lb_Links");
+			DataTable dt=DA.dataTable("select * from Lb_Links");
 			Response.Write("<tr>");
 			foreach(DataRow TempDataRow in dt.Rows)
 			{
@@ -150,7 +150,7 @@ namespace Selbenix
 		public void list_commend()
 		{
 
-			DataTable commendnewsdt = DA3.dataTable("select top 8 * from Selbenix where n_check=1 and  n_commend=1 order by n_date desc");
+			DataTable commendnewsdt = DA.dataTable("select top 8 * from Selbenix where n_check=1 and  n_commend=1 order by n_date desc");
 			foreach(DataRow TempDataRow in commendnewsdt.Rows)
 			{
 				Response.Write("·<a href=" + urlFormat.NewsUrl( int.Parse( TempDataRow["n_id"].ToString() )  ) + " target='_blank'>" + TempDataRow[5] + "</a><br>");
@@ -162,7 +162,7 @@ namespace Selbenix
 		========================================================*/
 		public void list_news()
 		{
-			DataTable newsdt = DA3.dataTable("select top 8 * from Selbenix where n_check=1 order by n_date desc");
+			DataTable newsdt = DA.dataTable("select top 8 * from Selbenix where n_check=1 order by n_date desc");
 			foreach(DataRow TempDataRow in newsdt.Rows)
 			{
 				Response.Write("·<a href=" + urlFormat.NewsUrl( int.Parse( TempDataRow["n_id"].ToString() )  ) + " target='_blank'>" + TempDataRow[5] + "</a><br>");

@@ -101,7 +101,7 @@ namespace Selbenix
 						vo_id=(int)rd["o_id"];		
 						rd.Close();
 						str="update Lb_VoteOption set o_count=o_count+1 where o_id="+vo_id+"";
-						DA.excuteSql(str);
+						DA.executeSql(str);
 
 						Page.RegisterStartupScript("btnSave_Click","<script language='javascript'>alert('投票成功');location.href=('index.aspx');</script>");
 						break;

@@ -55,7 +55,7 @@ namespace Selbenix
 			{
 				rd.Close();
 				//执行添加命令
-				DA.excuteSql("insert into Lb_Admin(" + 
+				DA.executeSql("insert into Lb_Admin(" + 
 					"A_Name,A_Password,A_Sex,A_Email)"+
 					"values('" +  name.Replace("'","''")+"'" +
 					",'"+pwd+"'" +

@@ -72,7 +72,7 @@ namespace Selbenix
 				sql="select * from SelbeNix where n_title like '%"+key+"%' order by n_date desc";
 			else
 				sql="select * from SelbeNix where n_content like '%"+key+"%' order by n_date desc";
-			DataTable dt=DA3.dataTable(sql);
+			DataTable dt=DA.dataTable(sql);
 			ClassDataGrid.DataSource=dt;
 			ClassDataGrid.DataBind();
 
@@ -88,7 +88,7 @@ namespace Selbenix
 		}
 		public string Link(object a)
 		{		
-			DataTable rd=DA3.dataTable("select n_title from SelbeNix where n_id="+a+"");
+			DataTable rd=DA.dataTable("select n_title from SelbeNix where n_id="+a+"");
 			string f;
 			f="<a href="+urlFormat.NewsUrl(int.Parse(a.ToString()))+"  target=_blank>"+rd.Rows[0][0]+"</a>";
 			return f;
@@ -96,7 +96,7 @@ namespace Selbenix
 		public void leftViewClass()
 		{
 			DataTable dt;
-			dt=DA3.dataTable("select * from Lb_Class");
+			dt=DA.dataTable("select * from Lb_Class");
 			Response.Write("<tr>");
 			foreach(DataRow r in dt.Rows)
 			{
@@ -113,7 +113,7 @@ namespace Selbenix
 		{
 			DataTable dt;
 		
-			dt=DA3.dataTable("select top 8 * from Selbenix where n_check=1 and n_hit>100 order by n_hit desc");
+			dt=DA.dataTable("select top 8 * from Selbenix where n_check=1 and n_hit>100 order by n_hit desc");
 			foreach(DataRow r in dt.Rows)
 			{
 	Response.Write("·<a href="+urlFormat.NewsUrl(int.Parse(r["n_id"].ToString()))+" target='_blank'>"+r["n_title"]+"</a><br>");
@@ -123,7 +123,7 @@ namespace Selbenix
 		}
 		public void list_commend()
 		{
-			DataTable dt=DA3.dataTable("select top 8 * from Selbenix where n_check=1 and  n_commend=1 order by n_date desc");
+			DataTable dt=DA.dataTable("select top 8 * from Selbenix where n_check=1 and  n_commend=1 order by n_date desc");
 			foreach(DataRow r in dt.Rows)
 			{
 				Response.Write("·<a href="+urlFormat.NewsUrl(int.Parse(r["n_id"].ToString()))+" target='_blank'>"+r[5]+"</a><br>");
@@ -136,7 +136,7 @@ namespace Selbenix
 		}
 		public void list_news()
 		{
-			DataTable dt=DA3.dataTable("select top 8 * from Selbenix where n_check=1 order by n_date desc");
+			DataTable dt=DA.dataTable("select top 8 * from Selbenix where n_check=1 order by n_date desc");
 			foreach(DataRow r in dt.Rows)
 			{
 				Response.Write("·<a href="+urlFormat.NewsUrl(int.Parse(r["n_id"].ToString()))+" target='_blank'>"+r[5]+"</a><br>");

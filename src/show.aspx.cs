@@ -33,7 +33,7 @@ namespace Selbenix
 		protected string Lb_Copyright;
 		  private void def()
 		  {
-			DataTable dt=DA2.dataTable("select * from Lb_Setup");
+			DataTable dt=DA.dataTable("select * from Lb_Setup");
 			Lb_Copyright=dt.Rows[0][5].ToString();
 			Lb_Copyright+="<p><a href=http://www.newsportal.example target=_blank>Powered by selbenix</a>";	
 			Label1.Text=Lb_Copyright;
@@ -42,14 +42,14 @@ namespace Selbenix
 		  private void Lb_Site(int cid)
 		  {
 			int nid=int.Parse(Request["nid"]+"");
-			DataTable rd=DA2.dataTable("select * from Lb_Class where C_Id="+cid+"");
+			DataTable rd=DA.dataTable("select * from Lb_Class where C_Id="+cid+"");
 			Lb_Class=rd.Rows[0]["C_Name"].ToString();
 			Lb_ClassId=urlFormat.ClassUrl(Int32.Parse(rd.Rows[0][0].ToString()));
 		  }
 			private void news()
 			{
 			int nid=int.Parse(Request["nid"]+"");
-			DataTable dt=DA2.dataTable("select * from SelbeNix  where n_id="+nid+"");
+			DataTable dt=DA.dataTable("select * from SelbeNix  where n_id="+nid+"");
 
 			aid=int.Parse(dt.Rows[0][0].ToString());	
 			title=dt.Rows[0]["n_title"].ToString();
@@ -68,7 +68,7 @@ namespace Selbenix
 		public void list_related()
 		{
 			int nid=int.Parse(Request["nid"]+"");
-			DataTable dt=DA2.dataTable("select top 8 * from Selbenix where n_check=1 and  n_cid in (select n_cid from selbenix where n_id = "+nid+") order by n_hit desc");
+			DataTable dt=DA.dataTable("select top 8 * from Selbenix where n_check=1 and  n_cid in (select n_cid from selbenix where n_id = "+nid+") order by n_hit desc");
 			foreach(DataRow r in dt.Rows)
 			{
 				Response.Write("·<a href="+urlFormat.NewsUrl(int.Parse(r[0].ToString()))+" target='_blank'>"+r[5]+"</a><br>");
@@ -76,7 +76,7 @@ namespace Selbenix
 		}
 		public void list_hot()
 		{
-			DataTable dt=DA2.dataTable("select top 8 * from Selbenix where n_check=1 and n_hit>100 order by n_hit desc");
+			DataTable dt=DA.dataTable("select top 8 * from Selbenix where n_check=1 and n_hit>100 order by n_hit desc");
 			foreach(DataRow r in dt.Rows)
 			{
 				Response.Write("·<a href="+urlFormat.NewsUrl(int.Parse(r[0].ToString()))+" target='_blank'>"+r[5]+"</a><br>");
@@ -85,7 +85,7 @@ namespace Selbenix
 		private void more1()
 		{
 			int nid=int.Parse(Request["nid"]+"");
-			DataTable dt=DA2.dataTable("select top 1 * from selbenix where n_check=1 and n_id<"+nid+" order by n_id desc");
+			DataTable dt=DA.dataTable("select top 1 * from selbenix where n_check=1 and n_id<"+nid+" order by n_id desc");
 			foreach(DataRow r in dt.Rows)
 			{
 				news_more=news_more+"　上一篇：<a href="+urlFormat.NewsUrl(int.Parse(r[0].ToString()))+" style='color:blue'>"+r["n_title"].ToString()+"</a><br>";
@@ -94,7 +94,7 @@ namespace Selbenix
 		private void more2()
 		{
 			int nid=int.Parse(Request["nid"]+"");
-			DataTable dt=DA2.dataTable("select top 1 * from selbenix where n_check=1 and n_id>"+nid+" order by n_id");
+			DataTable dt=DA.dataTable("select top 1 * from selbenix where n_check=1 and n_id>"+nid+" order by n_id");
 			foreach(DataRow r in dt.Rows)
 			{
 				news_more=news_more+"　下一篇：<a href="+urlFormat.NewsUrl(int.Parse(r[0].ToString()))+" style='color:blue'>"+r["n_title"].ToString()+"</a>";

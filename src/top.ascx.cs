@@ -23,7 +23,7 @@ namespace Selbenix
 		}
 		private void Lb_Css()
 		{
-			DataTable dt=DA3.dataTable("select * from Lb_Setup");
+			DataTable dt=DA.dataTable("select * from Lb_Setup");
 
 			Lb_logo=dt.Rows[0][3].ToString();
 			Lb_banner=dt.Rows[0][4].ToString();
@@ -37,7 +37,7 @@ namespace Selbenix
 		}
 		private void Listddl_css()
 		{
-			DataTable dt=DA3.dataTable("select * from Lb_Skins");
+			DataTable dt=DA.dataTable("select * from Lb_Skins");
 			ddl_css.DataSource=dt;
 			ddl_css.DataTextField="S_Name";
 			ddl_css.DataValueField="S_Css";
@@ -47,7 +47,7 @@ namespace Selbenix
 		}
 		public void ViewClass()
 		{
-			DataTable dt=DA3.dataTable("select top 10 * from Lb_Class order by c_id");
+			DataTable dt=DA.dataTable("select top 10 * from Lb_Class order by c_id");
 			foreach(DataRow r in dt.Rows)
 			{
 				Response.Write("<a href="+urlFormat.ClassUrl(int.Parse(r["C_Id"].ToString()))+" style='#FFFFFF'><font bold=true>"+r["C_Name"].ToString()+"</font></a>&nbsp;&nbsp;&nbsp;");
@@ -55,7 +55,7 @@ namespace Selbenix
 		}
 		private void Def_css()
 		{
-			DataTable dt=DA3.dataTable("select * from Lb_Skins where S_Isdef=1");
+			DataTable dt=DA.dataTable("select * from Lb_Skins where S_Isdef=1");
 			Style_css=dt.Rows[0][3].ToString();
 		}
 		#region Web 窗体设计器生成的代码

@@ -111,7 +111,7 @@ namespace Selbenix
 							int id=(int)rd["o_id"];
 							rd.Close();
 
-							DA.excuteSql("update Lb_VoteOption set o_count=o_count+1 where o_id=" + id + "");
+							DA.executeSql("update Lb_VoteOption set o_count=o_count+1 where o_id=" + id + "");
 							Response.Write("<script>alert('投票成功');window.open('voteview.aspx','_blank','width=600,height=300')</script>");
 							break;
 						}

@@ -37,7 +37,7 @@ namespace news.DAL
 			}
 		}
 
-		public static int excuteSql(string sql)
+		public static int executeSql(string sql)
 		{
 			using (OleDbConnection conn = new OleDbConnection(strConn))
 			{
@@ -46,8 +46,4 @@ namespace news.DAL
 			}
 		}
 	}
-
-	public class DA2 : DA {}
-
-	public class DA3 : DA {}
 }

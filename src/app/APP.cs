@@ -85,6 +85,12 @@ namespace news.app
 			return dt.Rows.Count == 0 ? "" : dt.Rows[0][0].ToString();
 		}
 
+		public static int getInt(string sql)
+		{
+			string s = getString(sql);
+			return s == "" ? 0 : int.Parse(s);
+		}
+
 		//按 width x height 在背景色上生成缩略图，按 contentType 保存
 		public static void myGetThumbnailImage(string contentType, string source, string target, int width, int height, string background)
 		{
@@ -101,15 +107,6 @@ namespace news.app
 				using (FileStream output = new FileStream(target, FileMode.Create))
 					thumb.Save(output, contentType == "image/gif" ? ImageFormat.Gif : ImageFormat.Jpeg);
 			}
-		}
-	}
-
-	public class APP2 : APP
-	{
-		public static int getInt(string sql)
-		{
-			string s = getString(sql);
-			return s == "" ? 0 : int.Parse(s);
 		}
 	}
 }
