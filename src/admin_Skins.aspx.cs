@@ -22,11 +22,11 @@ namespace Selbenix
 		protected System.Web.UI.WebControls.Button Chg_Css;
 		protected System.Web.UI.WebControls.RadioButtonList CssDef;
 		protected System.Data.DataSet ds;
-		protected Conn ds2=new Conn();
+		protected Conn conn=new Conn();
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			// 验证文件级权限 开始
-			ds2.CheckCookies(3);		// 3表示是管理员，2表示是普通用户
+			conn.CheckCookies(3);		// 3表示是管理员，2表示是普通用户
 			// 验证文件级权限 结束
 			if (!this.IsPostBack)
 			{
@@ -36,24 +36,24 @@ namespace Selbenix
 		}
 		private void ChgCss()
 		{
-			ds2.DBopen();
-			ds = ds2.CreateDataSet("select * from Lb_Skins where S_Isdef=0", "Skins");
+			conn.DBopen();
+			ds = conn.CreateDataSet("select * from Lb_Skins where S_Isdef=0", "Skins");
 			ChangeCss.DataSource = ds;
 			ChangeCss.DataTextField = "S_Name";
 			ChangeCss.DataValueField = "S_Css";
 			ChangeCss.DataBind();
-			ds2.DBclose();
+			conn.DBclose();
 		}
 		private void DefCss()
 		{
-			ds2.DBopen();
-			ds = ds2.CreateDataSet("select * from Lb_Skins where S_Isdef=1", "Skins");
+			conn.DBopen();
+			ds = conn.CreateDataSet("select * from Lb_Skins where S_Isdef=1", "Skins");
 			CssDef.DataSource = ds;
 			CssDef.DataTextField = "S_Name";
 			CssDef.DataValueField = "S_Css";
 			CssDef.DataBind();
 			CssDef.SelectedIndex=0;
-			ds2.DBclose();
+			conn.DBclose();
 		}
 		#region Web 窗体设计器生成的代码
 		override protected void OnInit(EventArgs e)
@@ -81,11 +81,11 @@ namespace Selbenix
 			try 
 			{
 				string cssname = ChangeCss.SelectedItem.Text.Replace("'","''");
-				ds2.DBopen();
-				int i= ds2.ExecuteSql("update Lb_Skins set  S_Isdef=1 where S_Name='"+cssname+"'");
-				int j= ds2.ExecuteSql("update Lb_Skins set  S_Isdef=0 where S_Name not in('"+cssname+"')");
+				conn.DBopen();
+				int i= conn.ExecuteSql("update Lb_Skins set  S_Isdef=1 where S_Name='"+cssname+"'");
+				int j= conn.ExecuteSql("update Lb_Skins set  S_Isdef=0 where S_Name not in('"+cssname+"')");
 				if(i>0 && j>0)
-					ds2.alert("修改风格成功","admin_skins.aspx");	
+					conn.alert("修改风格成功","admin_skins.aspx");	
 				else
 					Response.Write("修改失败");
 			}
@@ -95,7 +95,7 @@ namespace Selbenix
 			}
 			finally
 			{
-				ds2.DBclose();
+				conn.DBclose();
 			}
 
 		}

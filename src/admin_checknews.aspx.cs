@@ -8,7 +8,7 @@ namespace Selbenix {
 	using System.Collections;
 
 	public class admin_checknews : System.Web.UI.Page {
-		protected Conn ds2 = new Conn();
+		protected Conn conn = new Conn();
 		protected DataGrid SelbeNix_Check;
 		protected OleDbDataReader rd;
 		protected System.Web.UI.WebControls.TextBox keyword;
@@ -26,7 +26,7 @@ namespace Selbenix {
 
 		protected System.Data.DataSet ds;
 		private void Page_Load(object sender, System.EventArgs e) {
-			ds2.CheckCookies(2);
+			conn.CheckCookies(2);
 			if (!IsPostBack) {
 
 				Lb_CheckNews("def");
@@ -43,8 +43,8 @@ namespace Selbenix {
 			}
 
 			try {
-				ds2.DBopen();
-				ds =  ds2.CreateDataSet(strSql, "SelbeNix");
+				conn.DBopen();
+				ds =  conn.CreateDataSet(strSql, "SelbeNix");
 				SelbeNix_Check.DataSource = ds;
 				SelbeNix_Check.DataBind();
 				CurrentPage.Text = "第" + (SelbeNix_Check.CurrentPageIndex + 1) + "页";
@@ -55,7 +55,7 @@ namespace Selbenix {
 				Response.Write(ex.ToString());
 			}
 			finally{
-				ds2.DBclose();
+				conn.DBclose();
 			}
 
 		}
@@ -76,18 +76,18 @@ namespace Selbenix {
 			int SelbeNixIDT;
 			String linkT;
 			SelbeNixTitleT = SelbeNixT.ToString();
-			SelbeNixIDT = ds2.ChangeToInt(SelbeNixID.ToString());
+			SelbeNixIDT = conn.ChangeToInt(SelbeNixID.ToString());
 			linkT="<a href=admin_articledit.aspx?nid=" + SelbeNixIDT + "&type=2>" + Server.HtmlEncode(SelbeNixTitleT) + "</a>";
 			return linkT;
 		}
 
 		public string SelbeNix_Class(object SelbeNix_cid) {
-			ds2.DBopen();
-			int cid = ds2.ChangeToInt(SelbeNix_cid.ToString());
-			rd = ds2.ExecuteOleDbDataReader("select * from Lb_Class where C_Id=" + cid + "");
+			conn.DBopen();
+			int cid = conn.ChangeToInt(SelbeNix_cid.ToString());
+			rd = conn.ExecuteOleDbDataReader("select * from Lb_Class where C_Id=" + cid + "");
 			String name=rd.Read() ? rd["C_Name"].ToString() : "";
 			rd.Close();
-			ds2.DBclose();
+			conn.DBclose();
 			return name;
 		}
 
@@ -142,25 +142,25 @@ namespace Selbenix {
 					SelbeNix_Check.CurrentPageIndex = 0;
 					break;
 			}
-			int jp = (ds2.ChangeToInt(SelbeNix_Check.CurrentPageIndex.ToString())) + 1;
+			int jp = (conn.ChangeToInt(SelbeNix_Check.CurrentPageIndex.ToString())) + 1;
 			Lb_CheckNews(Session["seaCheckNews"]==null ? "def" : "search");
 			JpData(jp);
 		}
 
 		private void SelbeNix_Check_DeleteCommand(object source, DataGridCommandEventArgs e) {
 			try {
-				ds2.DBopen();
-				int DelNewsID=ds2.ChangeToInt(SelbeNix_Check.DataKeys[e.Item.ItemIndex].ToString());
+				conn.DBopen();
+				int DelNewsID=conn.ChangeToInt(SelbeNix_Check.DataKeys[e.Item.ItemIndex].ToString());
 				String sql="delete from SelbeNix WHERE n_id = "+DelNewsID+"";
-				int RunResult = ds2.ExecuteSql(sql);
-				if (RunResult>0) ds2.alert("删除成功","admin_checknews.aspx");
-				else  ds2.alert("删除失败","admin_checknews.aspx");
+				int RunResult = conn.ExecuteSql(sql);
+				if (RunResult>0) conn.alert("删除成功","admin_checknews.aspx");
+				else  conn.alert("删除失败","admin_checknews.aspx");
 			}
 			catch (OleDbException ex){
 				Response.Write(ex.ToString());
 			}
 			finally{
-				ds2.DBclose();
+				conn.DBclose();
 			}
 		}
 
@@ -168,18 +168,18 @@ namespace Selbenix {
 			switch (e.CommandName) {
 				case "pass":
 					try {
-						ds2.DBopen();
-						int ComNewsID=ds2.ChangeToInt(SelbeNix_Check.DataKeys[e.Item.ItemIndex].ToString());
+						conn.DBopen();
+						int ComNewsID=conn.ChangeToInt(SelbeNix_Check.DataKeys[e.Item.ItemIndex].ToString());
 						String sql="update SelbeNix set n_check=1 WHERE n_id = "+ComNewsID+"";
-						int RunResult = ds2.ExecuteSql(sql);
-						if (RunResult>0) ds2.alert("审核通过","admin_checknews.aspx");
-						else  ds2.alert("审核失败","admin_checknews.aspx");
+						int RunResult = conn.ExecuteSql(sql);
+						if (RunResult>0) conn.alert("审核通过","admin_checknews.aspx");
+						else  conn.alert("审核失败","admin_checknews.aspx");
 					}
 					catch (OleDbException ex){
 						Response.Write(ex.ToString());
 					}
 					finally{
-						ds2.DBclose();
+						conn.DBclose();
 					}
 					break;
 			}

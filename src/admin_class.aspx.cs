@@ -8,21 +8,21 @@ namespace Selbenix {
 	using System.Web.UI.WebControls;
 
 	public class admin_class : System.Web.UI.Page {
-		protected Conn ds2 = new Conn();
+		protected Conn conn = new Conn();
 		protected  System.Web.UI.WebControls.Label myLabel;
 
 		protected System.Web.UI.WebControls.DataGrid SelbeNix_Class;
 		protected OleDbDataReader rd;
 		protected System.Data.DataSet ds;
 		private void Page_Load(object sender, System.EventArgs e) {
-			ds2.CheckCookies(3);
+			conn.CheckCookies(3);
 			if (!IsPostBack) SelbeNixClass();
 		}
 
 		void SelbeNixClass() {
 			try {
-				ds2.DBopen();
-				ds = ds2.CreateDataSet("select * from Lb_Class order by C_Id desc", "Lb_Class");
+				conn.DBopen();
+				ds = conn.CreateDataSet("select * from Lb_Class order by C_Id desc", "Lb_Class");
 				SelbeNix_Class.DataSource = ds;
 				SelbeNix_Class.DataBind();
 			}
@@ -30,17 +30,17 @@ namespace Selbenix {
 				Response.Write(ex.ToString());
 			}
 			finally{
-				ds2.DBclose();
+				conn.DBclose();
 			}
 		}
 		public int SelbeNix_Count(Object SelbeNix_cid) {
-			ds2.DBopen();
-			int cid = ds2.ChangeToInt(SelbeNix_cid.ToString());
-			rd = ds2.ExecuteOleDbDataReader("select count(*) from SelbeNix where n_cid=" + cid + "");
+			conn.DBopen();
+			int cid = conn.ChangeToInt(SelbeNix_cid.ToString());
+			rd = conn.ExecuteOleDbDataReader("select count(*) from SelbeNix where n_cid=" + cid + "");
 			rd.Read();
 			int num=rd.GetInt32(0);
 			rd.Close();
-			ds2.DBclose();
+			conn.DBclose();
 			return num;
 		}
 
@@ -78,35 +78,35 @@ namespace Selbenix {
 
 		private void SelbeNix_Class_DeleteCommand(object source, DataGridCommandEventArgs e) {
 			try {
-				ds2.DBopen();
-				int DelClsID=ds2.ChangeToInt(SelbeNix_Class.DataKeys[e.Item.ItemIndex].ToString());
+				conn.DBopen();
+				int DelClsID=conn.ChangeToInt(SelbeNix_Class.DataKeys[e.Item.ItemIndex].ToString());
 				String sql1="delete from Lb_Class WHERE C_Id = "+DelClsID+"";
 				String sql2="delete from SelbeNix where n_cid= "+DelClsID+"";
-				int RunResult1 = ds2.ExecuteSql(sql1);
-				int RunResult2 = ds2.ExecuteSql(sql2);
-				if (RunResult1>0 || RunResult2>0) ds2.alert("删除成功","admin_class.aspx");
-				else  ds2.alert("删除失败","admin_class.aspx");
+				int RunResult1 = conn.ExecuteSql(sql1);
+				int RunResult2 = conn.ExecuteSql(sql2);
+				if (RunResult1>0 || RunResult2>0) conn.alert("删除成功","admin_class.aspx");
+				else  conn.alert("删除失败","admin_class.aspx");
 			}
 			catch (OleDbException ex){
 				Response.Write(ex.ToString());
 			}
 			finally{
-				ds2.DBclose();
+				conn.DBclose();
 			}
 		}
 
 		private void SelbeNix_Class_UpdateCommand(object source, DataGridCommandEventArgs e) {
 			try {
-				ds2.DBopen();
+				conn.DBopen();
 				TextBox SelbeNix_ClassName = (TextBox)e.Item.Cells[1].Controls[0];
-				int isID = ds2.ChangeToInt(SelbeNix_Class.DataKeys[e.Item.ItemIndex].ToString());
+				int isID = conn.ChangeToInt(SelbeNix_Class.DataKeys[e.Item.ItemIndex].ToString());
 
 				if (SelbeNix_ClassName.Text=="" || SelbeNix_ClassName.Text==null) {
 					Response.Write("<script>alert('不能输入空内容');history.back();</script>");
 				} else {
-					int RunResult = ds2.ExecuteSql("UPDATE Lb_Class SET C_Name = '"+SelbeNix_ClassName.Text.Replace("'", "''")+"' WHERE C_Id = "+isID+"");
-					if (RunResult>0) ds2.alert("修改成功","admin_class.aspx");
-					else  ds2.alert("修改失败","admin_class.aspx");
+					int RunResult = conn.ExecuteSql("UPDATE Lb_Class SET C_Name = '"+SelbeNix_ClassName.Text.Replace("'", "''")+"' WHERE C_Id = "+isID+"");
+					if (RunResult>0) conn.alert("修改成功","admin_class.aspx");
+					else  conn.alert("修改失败","admin_class.aspx");
 
 					Response.Write("<script>alert('更改成功');location.href('admin_link.aspx');</script>");
 					SelbeNix_Class.EditItemIndex = -1;
@@ -117,7 +117,7 @@ namespace Selbenix {
 				Response.Write(ex.ToString());
 			}
 			finally{
-				ds2.DBclose();
+				conn.DBclose();
 			}
 		}
 

@@ -8,33 +8,33 @@ namespace Selbenix {
 	using System.Web.UI.WebControls;
 
 	public class admin_classadd : System.Web.UI.Page {
-		protected Conn ds1 = new Conn();
+		protected Conn conn = new Conn();
 		protected System.Web.UI.WebControls.TextBox SelbeNix_ClassName;
 		protected System.Web.UI.WebControls.RequiredFieldValidator required1;
 		protected System.Web.UI.WebControls.Button Submit;
 		protected OleDbDataReader rd;
 		protected System.Data.DataSet ds;
 		private void Page_Load(object sender, System.EventArgs e) {
-			ds1.CheckCookies(3);
+			conn.CheckCookies(3);
 		}
 
 		void SelbeNix_AddClass() {
 			try {
 				String C_name=SelbeNix_ClassName.Text.Trim().Replace("'", "''");
 				String Sql="select * from Lb_Class where C_Name='"+C_name+"'";
-				ds1.DBopen();
-				rd = ds1.ExecuteOleDbDataReader(Sql);
+				conn.DBopen();
+				rd = conn.ExecuteOleDbDataReader(Sql);
 				if (rd.Read()) {
-					ds1.alert("已存在此分类,请填写其它","admin_classadd.aspx");
+					conn.alert("已存在此分类,请填写其它","admin_classadd.aspx");
 					rd.Close();
 				} else {
 					rd.Close();
 					String sql1="insert into Lb_Class(C_Name)values('"+C_name+"')";
-					int RunResult = ds1.ExecuteSql(sql1);
+					int RunResult = conn.ExecuteSql(sql1);
 					if (RunResult>0) {
-						ds1.alert("添加分类成功","admin_classadd.aspx");
+						conn.alert("添加分类成功","admin_classadd.aspx");
 					} else {
-						ds1.alert("添加分类失败","admin_classadd.aspx");
+						conn.alert("添加分类失败","admin_classadd.aspx");
 					}
 				}
 			}
@@ -42,7 +42,7 @@ namespace Selbenix {
 				Response.Write(ex.ToString());
 			}
 			finally{
-				ds1.DBclose();
+				conn.DBclose();
 			}
 		}
 		#region Web 窗体设计器生成的代码

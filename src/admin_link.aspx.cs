@@ -26,12 +26,12 @@ namespace Selbenix
 		protected System.Web.UI.WebControls.RequiredFieldValidator required3;
 		protected System.Web.UI.WebControls.Button addSumit;
 		protected System.Data.DataSet ds;
-		protected Conn ds2=new Conn();
+		protected Conn conn=new Conn();
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			// 验证文件级权限 开始
-			ds2.CheckCookies(3);		// 3表示是管理员，2表示是普通用户
+			conn.CheckCookies(3);		// 3表示是管理员，2表示是普通用户
 			// 验证文件级权限 结束
 			if (!this.IsPostBack)
 				SelbenixLink();
@@ -40,8 +40,8 @@ namespace Selbenix
 		{
 			try
 			{
-				ds2.DBopen();
-				ds = ds2.CreateDataSet("select * from Lb_Links","Lb_Links");
+				conn.DBopen();
+				ds = conn.CreateDataSet("select * from Lb_Links","Lb_Links");
 				if (ds.Tables["Lb_Links"].DefaultView.Count == 0) 
 					Response.Write("还没有友情链接");			
 				else
@@ -57,7 +57,7 @@ namespace Selbenix
 			}
 			finally
 			{
-				ds2.DBclose();
+				conn.DBclose();
 			}
 		}
 		private void LbAddLink()
@@ -67,13 +67,13 @@ namespace Selbenix
 			string addUrl = LinkName.Text.Trim().Replace("'","''");
 			try 
 			{
-				ds2.DBopen();
+				conn.DBopen();
 				string SqlStr = "insert into Lb_links(l_title,l_pic,l_url)" + "values('" + addTitle + "','" + addPic + "','" + addUrl + "')";
-				int i = ds2.ExecuteSql(SqlStr);
+				int i = conn.ExecuteSql(SqlStr);
 				if (i > 0) 
-					ds2.alert("添加成功","admin_link.aspx");
+					conn.alert("添加成功","admin_link.aspx");
 				else 
-					ds2.alert("添加失败","admin_link.aspx");
+					conn.alert("添加失败","admin_link.aspx");
 			}
 			catch(OleDbException e) 
 			{
@@ -81,7 +81,7 @@ namespace Selbenix
 			}
 			finally
 			{
-				ds2.DBclose();
+				conn.DBclose();
 			}
 		}
 
@@ -129,10 +129,10 @@ namespace Selbenix
 		{
 			try 
 			{
-				ds2.DBopen();
+				conn.DBopen();
 				TextBox SelbeNix_Title = (TextBox)e.Item.Cells[1].Controls[0];
 				TextBox SelbeNix_Pic = (TextBox)e.Item.Cells[2].Controls[0];
-				int SelbeNix_ID = ds2.ChangeToInt(this.SelbeNix_Link.DataKeys[e.Item.ItemIndex].ToString());
+				int SelbeNix_ID = conn.ChangeToInt(this.SelbeNix_Link.DataKeys[e.Item.ItemIndex].ToString());
 
 				if (SelbeNix_Title.Text == "" || SelbeNix_Pic.Text == "") 
 				{
@@ -140,11 +140,11 @@ namespace Selbenix
 				}
 				else
 				{
-					int i = ds2.ExecuteSql("UPDATE Lb_Links SET l_title = '"+SelbeNix_Title.Text.Replace("'","''")+"',l_pic = '"+SelbeNix_Pic.Text.Replace("'","''")+"' WHERE l_id = "+SelbeNix_ID+"");
+					int i = conn.ExecuteSql("UPDATE Lb_Links SET l_title = '"+SelbeNix_Title.Text.Replace("'","''")+"',l_pic = '"+SelbeNix_Pic.Text.Replace("'","''")+"' WHERE l_id = "+SelbeNix_ID+"");
 					if (i > 0)
-						ds2.alert("修改成功","admin_link.aspx");		
+						conn.alert("修改成功","admin_link.aspx");		
 					else 
-						ds2.alert("修改失败","admin_link.aspx");		
+						conn.alert("修改失败","admin_link.aspx");		
 					Response.Write("<script>alert('更改成功');location.href('admin_link.aspx');</script>");
 					this.SelbeNix_Link.EditItemIndex = -1;
 					SelbenixLink();
@@ -156,7 +156,7 @@ namespace Selbenix
 			}
 			finally
 			{
-				ds2.DBclose();
+				conn.DBclose();
 			}
 		}
 
@@ -164,14 +164,14 @@ namespace Selbenix
 		{
 			try 
 			{
-				ds2.DBopen();
-				int SelbeNix_ID = ds2.ChangeToInt(SelbeNix_Link.DataKeys[e.Item.ItemIndex].ToString());
+				conn.DBopen();
+				int SelbeNix_ID = conn.ChangeToInt(SelbeNix_Link.DataKeys[e.Item.ItemIndex].ToString());
 				string Sqlstr = "delete from Lb_Links WHERE l_id = " + SelbeNix_ID + "";
-				int i = ds2.ExecuteSql(Sqlstr);
+				int i = conn.ExecuteSql(Sqlstr);
 				if (i > 0)
-					ds2.alert("删除成功","admin_link.aspx");
+					conn.alert("删除成功","admin_link.aspx");
 				else
-					ds2.alert("删除失败","admin_link.aspx");
+					conn.alert("删除失败","admin_link.aspx");
 			}
 			catch (OleDbException ex)
 			{
@@ -179,7 +179,7 @@ namespace Selbenix
 			}
 			finally
 			{
-				ds2.DBclose();
+				conn.DBclose();
 			}
 		}
 		private void addSumit_Click(object sender, System.EventArgs e)

@@ -40,12 +40,12 @@ namespace Selbenix
 		protected System.Web.UI.WebControls.RequiredFieldValidator CheckScriptName;
 		protected System.Web.UI.WebControls.RequiredFieldValidator CheckScript;
 		protected System.Data.DataSet ds;
-		protected Conn ds1=new Conn();
+		protected Conn conn=new Conn();
 		
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			// 验证文件级权限 开始
-			ds1.CheckCookies(3);		// 3表示是管理员，2表示是普通用户
+			conn.CheckCookies(3);		// 3表示是管理员，2表示是普通用户
 			// 验证文件级权限 结束
 			if (!this.IsPostBack)
 				LbNew_Default();
@@ -55,7 +55,7 @@ namespace Selbenix
 			
 			try 
 			{
-				ds1.DBopen();
+				conn.DBopen();
                 string Set_Title = LbNew_Title.Text.ToString().Replace("'","''");
 				string Set_Url = LbNew_Url.Text.ToString().Replace("'","''");
 				string Set_Logo = LbNew_Logo.Text.ToString().Replace("'","''");
@@ -65,11 +65,11 @@ namespace Selbenix
 				string SqlStr = "update Lb_Setup set S_Title='" + Set_Title
 					+ "',S_Url='" + Set_Url + "',S_Logo='"+Set_Logo+"',S_Banner='"+Set_Banner+"',S_Copyright='"
 					+ Set_Copyright + "',S_Board='"+Set_Board+"'";
-				int i = ds1.ExecuteSql(SqlStr);
+				int i = conn.ExecuteSql(SqlStr);
 				if (i > 0)
-					ds1.alert("修改成功","admin_setup.aspx");
+					conn.alert("修改成功","admin_setup.aspx");
                 else
-					ds1.alert("修改失败","admin_setup.aspx");
+					conn.alert("修改失败","admin_setup.aspx");
 			}
 			catch (OleDbException e) 
 			{
@@ -77,7 +77,7 @@ namespace Selbenix
 			}
 			finally
 			{
-				ds1.DBclose();
+				conn.DBclose();
 			}
 		}
 
@@ -85,8 +85,8 @@ namespace Selbenix
 		{
 			try 
 			{
-				ds1.DBopen();
-				rd = ds1.ExecuteOleDbDataReader("select * from Lb_Setup");
+				conn.DBopen();
+				rd = conn.ExecuteOleDbDataReader("select * from Lb_Setup");
 				if (rd.HasRows) 
 				{
 					rd.Read();
@@ -106,7 +106,7 @@ namespace Selbenix
 			}
 			finally
 			{
-				ds1.DBclose();
+				conn.DBclose();
 			}
 		}
 

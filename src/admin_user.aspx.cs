@@ -15,7 +15,7 @@ namespace Selbenix
 	{
 		protected DataGrid SelbeNix_User;
 
-		protected Conn ds2  = new Conn();
+		protected Conn conn  = new Conn();
 		protected TextBox Lb_PassWord;
 		protected string Lb_Grade, Lb_Grade2;
 		protected OleDbDataReader rd;
@@ -37,7 +37,7 @@ namespace Selbenix
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			ds2.CheckCookies(3);
+			conn.CheckCookies(3);
 			if (!Page.IsPostBack)
 			{
 				SelbeNixUser("def");
@@ -61,8 +61,8 @@ namespace Selbenix
 			
 			try
 			{		
-				ds2.DBopen();
-				ds = ds2.CreateDataSet(strSql,"Lb_User");
+				conn.DBopen();
+				ds = conn.CreateDataSet(strSql,"Lb_User");
 				SelbeNix_User.DataSource = ds;
 				SelbeNix_User.DataBind();
 				CurrentPage.Text = "第" + (SelbeNix_User.CurrentPageIndex + 1) + "页";
@@ -75,7 +75,7 @@ namespace Selbenix
 			}
 			finally 
 			{
-				ds2.DBclose();
+				conn.DBclose();
 			}
 		}
 		private void JpData(int def)
@@ -93,7 +93,7 @@ namespace Selbenix
 
 		public string Lb_ChageName(object a)
 		{
-			switch (ds2.ChangeToInt(a.ToString()))
+			switch (conn.ChangeToInt(a.ToString()))
 			{
 				case 1:
 					Lb_Grade = "输入员";
@@ -167,11 +167,11 @@ namespace Selbenix
 		{
 			try 
 			{
-				ds2.DBopen();
+				conn.DBopen();
 				TextBox SelbeNix_name = (TextBox)e.Item.Cells[1].Controls[0];
 				TextBox SelbeNix_Pass = (TextBox)e.Item.FindControl("Lb_PassWord");
 				string SelbeNix_Word = FormsAuthentication.HashPasswordForStoringInConfigFile(SelbeNix_Pass.Text.Trim(),"MD5");
-				int userid  = ds2.ChangeToInt(SelbeNix_User.DataKeys[e.Item.ItemIndex].ToString());
+				int userid  = conn.ChangeToInt(SelbeNix_User.DataKeys[e.Item.ItemIndex].ToString());
 				DropDownList SelbeNix_Grade = (DropDownList)e.Item.FindControl("SelbeNix_Grade");
 				int LbGrade = Int32.Parse(SelbeNix_Grade.SelectedItem.Value.ToString()); 
                 
@@ -186,9 +186,9 @@ namespace Selbenix
 				else
 				{
                                   string Lb_up = "UPDATE Lb_Admin SET A_Name = '"+SelbeNix_name.Text.Replace("'", "''")+"', A_Password='"+SelbeNix_Word+"',A_Grade="+LbGrade+" WHERE A_Id = "+userid+"";
-				int rowsAffected = ds2.ExecuteSql(Lb_up);
-                if (rowsAffected > 0) ds2.alert("修改成功","admin_user.aspx");
-				else ds2.alert("修改失败","admin_user.aspx");
+				int rowsAffected = conn.ExecuteSql(Lb_up);
+                if (rowsAffected > 0) conn.alert("修改成功","admin_user.aspx");
+				else conn.alert("修改失败","admin_user.aspx");
 				Response.Write("<script>alert('更改成功');location.href('admin_user.aspx');</script>");
 				SelbeNix_User.EditItemIndex = -1;
 				if( Session["seaName"] == null )
@@ -203,7 +203,7 @@ namespace Selbenix
 			}
 			finally 
 			{
-				ds2.DBclose();
+				conn.DBclose();
 			}
 		}
 		// 删除用户
@@ -211,13 +211,13 @@ namespace Selbenix
 		{
 			try 
 			{
-				ds2.DBopen();
-				int SelbeNix_Id = ds2.ChangeToInt(SelbeNix_User.DataKeys[e.Item.ItemIndex].ToString());
+				conn.DBopen();
+				int SelbeNix_Id = conn.ChangeToInt(SelbeNix_User.DataKeys[e.Item.ItemIndex].ToString());
 
 				string Lb_Del="delete from Lb_Admin WHERE A_Id = "+SelbeNix_Id+"";
-				int rowsAffected = ds2.ExecuteSql(Lb_Del);
-                if (rowsAffected > 0) ds2.alert("删除成功","admin_user.aspx");
-				else ds2.alert("删除失败","admin_user.aspx");
+				int rowsAffected = conn.ExecuteSql(Lb_Del);
+                if (rowsAffected > 0) conn.alert("删除成功","admin_user.aspx");
+				else conn.alert("删除失败","admin_user.aspx");
 			}
 			catch (OleDbException error) 
 			{
@@ -225,7 +225,7 @@ namespace Selbenix
 			}
 			finally 
 			{
-				ds2.DBclose();
+				conn.DBclose();
 			}
 		}
 
@@ -263,7 +263,7 @@ namespace Selbenix
 						
 					break;
 			}
-			int kk = ds2.ChangeToInt(SelbeNix_User.CurrentPageIndex.ToString())+1;
+			int kk = conn.ChangeToInt(SelbeNix_User.CurrentPageIndex.ToString())+1;
 			SelbeNixUser("search");
 			JpData(kk);
 		}

@@ -19,12 +19,12 @@ namespace Selbenix
 		protected RequiredFieldValidator Check_userName;
 		protected RequiredFieldValidator Check_passWord;
 		protected CompareValidator comparePassWord;	
-		protected Conn ds1 = new Conn();   
+		protected Conn conn = new Conn();   
 		protected OleDbDataReader rd;
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			ds1.CheckCookies(3);
+			conn.CheckCookies(3);
 		}
 
 
@@ -56,22 +56,22 @@ namespace Selbenix
 				string Name = userName.Text.Trim();
 				string Word = FormsAuthentication.HashPasswordForStoringInConfigFile(passWord.Text.Trim(),"MD5");
                 string sql="select * from Lb_Admin where A_Name='"+Name.Replace("'", "''")+"'";
-				ds1.DBopen();
+				conn.DBopen();
             
-				rd = ds1.ExecuteOleDbDataReader(sql);
+				rd = conn.ExecuteOleDbDataReader(sql);
 				if(rd.Read())
 				{
-					ds1.alert("已存在此用户名,请用其它","admin_useradd.aspx");
+					conn.alert("已存在此用户名,请用其它","admin_useradd.aspx");
 					rd.Close();
 				}
 				else
 				{
 					rd.Close();
-					int rowsAffected = ds1.ExecuteSql("insert into Lb_Admin(A_Name,A_Password,A_Grade)values('"+Name.Replace("'", "''")+"','"+Word+"',"+ds1.ChangeToInt(ManagerGrade_L)+")");
-					if (rowsAffected > 0) ds1.alert("添加成功","admin_useradd.aspx");
-					else ds1.alert("添加失败","admin_useradd.aspx");
+					int rowsAffected = conn.ExecuteSql("insert into Lb_Admin(A_Name,A_Password,A_Grade)values('"+Name.Replace("'", "''")+"','"+Word+"',"+conn.ChangeToInt(ManagerGrade_L)+")");
+					if (rowsAffected > 0) conn.alert("添加成功","admin_useradd.aspx");
+					else conn.alert("添加失败","admin_useradd.aspx");
 				}
-				ds1.DBclose();
+				conn.DBclose();
                 
 			}
 		}

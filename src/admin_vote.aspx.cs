@@ -13,12 +13,12 @@ namespace Selbenix
 	{
 		protected DataGrid SelbeNix_Vote;
 		protected DataSet ds;
-		protected Conn ds2 = new Conn();
+		protected Conn conn = new Conn();
 		protected OleDbDataReader rd;
 	
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			ds2.CheckCookies(3);
+			conn.CheckCookies(3);
 			if (!this.Page.IsPostBack)
 			{
 				SelbeNixVote();
@@ -49,8 +49,8 @@ namespace Selbenix
 		{            
 			try 
 			{				
-				ds2.DBopen();
-				ds = ds2.CreateDataSet("select * from Lb_Vote order by v_id desc","Lb_Vote");
+				conn.DBopen();
+				ds = conn.CreateDataSet("select * from Lb_Vote order by v_id desc","Lb_Vote");
 				SelbeNix_Vote.DataSource = ds;
 				SelbeNix_Vote.DataBind();
 			}        
@@ -60,15 +60,15 @@ namespace Selbenix
 			}
 			finally 
 			{
-				ds2.DBclose();
+				conn.DBclose();
 			}
 		}
 		public string LbVote_IsIndex(object a)
 		{
 			//判断是否首页
-			int  v =ds2.ChangeToInt(a.ToString());
-			ds2.DBopen();			
-			rd= ds2.ExecuteOleDbDataReader("select * from Lb_Vote where v_id="+ v +"");
+			int  v =conn.ChangeToInt(a.ToString());
+			conn.DBopen();			
+			rd= conn.ExecuteOleDbDataReader("select * from Lb_Vote where v_id="+ v +"");
                         rd.Read();                          
 			int vi=(int)rd["v_index"];
 			rd.Close();				
@@ -77,22 +77,22 @@ namespace Selbenix
 				s="Yes";
 			else
 				s="No";
-			ds2.DBclose();
+			conn.DBclose();
 			return s;
 		}
 		private void SelbeNix_Vote_DeleteCommand(object source, System.Web.UI.WebControls.DataGridCommandEventArgs e)
 		{
 			try 
 			{
-				ds2.DBopen();
-				int SelbeNix_Id = ds2.ChangeToInt(SelbeNix_Vote.DataKeys[e.Item.ItemIndex].ToString());
+				conn.DBopen();
+				int SelbeNix_Id = conn.ChangeToInt(SelbeNix_Vote.DataKeys[e.Item.ItemIndex].ToString());
 
 				string Lb_Del="delete from Lb_Vote WHERE v_id = "+SelbeNix_Id+"";
 				string Lb_Del1="delete from Lb_VoteOption where o_vid= "+SelbeNix_Id+"";
-				int rowsAffected = ds2.ExecuteSql(Lb_Del);
-				int rowsAffected1 = ds2.ExecuteSql(Lb_Del1);
-				if (rowsAffected > 0||rowsAffected1 >0 ) ds2.alert("删除成功","admin_vote.aspx");
-				else ds2.alert("删除失败","admin_vote.aspx");
+				int rowsAffected = conn.ExecuteSql(Lb_Del);
+				int rowsAffected1 = conn.ExecuteSql(Lb_Del1);
+				if (rowsAffected > 0||rowsAffected1 >0 ) conn.alert("删除成功","admin_vote.aspx");
+				else conn.alert("删除失败","admin_vote.aspx");
                 
 			}
 			catch (OleDbException error) 
@@ -101,7 +101,7 @@ namespace Selbenix
 			}
 			finally 
 			{
-				ds2.DBclose();
+				conn.DBclose();
 			}
 		}
 

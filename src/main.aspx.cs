@@ -10,7 +10,7 @@ namespace Selbenix
 
 	public class main : System.Web.UI.Page
 	{
-		protected Conn ds1=new Conn();
+		protected Conn conn=new Conn();
 
 		protected System.Web.UI.WebControls.TextBox SelbeNix_ClassName;
 		protected System.Web.UI.WebControls.RequiredFieldValidator required1;
@@ -26,44 +26,44 @@ namespace Selbenix
 		
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			ds1.CheckCookies(1);
-			grade=ds1.grade;
+			conn.CheckCookies(1);
+			grade=conn.grade;
 			Lb_Count();
 			popedom();
 		}
 		private void Lb_Count()
 		{
-			ds1.DBopen();
-			rd=ds1.ExecuteOleDbDataReader("select count(*) from SelbeNix");
+			conn.DBopen();
+			rd=conn.ExecuteOleDbDataReader("select count(*) from SelbeNix");
 			rd.Read();
 			NewsCount=rd.GetInt32(0);
 			rd.Close();
 
-			rd=ds1.ExecuteOleDbDataReader("select count(*) from SelbeNix where n_ispic=1");
+			rd=conn.ExecuteOleDbDataReader("select count(*) from SelbeNix where n_ispic=1");
 			rd.Read();
 			NewsPicCount=rd.GetInt32(0);
 			rd.Close();
 
-			rd=ds1.ExecuteOleDbDataReader("select count(*) from SelbeNix where n_check=0");
+			rd=conn.ExecuteOleDbDataReader("select count(*) from SelbeNix where n_check=0");
 			rd.Read();
 			NewsCheckCount=rd.GetInt32(0);
 			rd.Close();
 
-			rd=ds1.ExecuteOleDbDataReader("select count(*) from Lb_Admin where A_Grade=1");
+			rd=conn.ExecuteOleDbDataReader("select count(*) from Lb_Admin where A_Grade=1");
 			rd.Read();
 			InputUserCount=rd.GetInt32(0);
 			rd.Close();
 
-			rd=ds1.ExecuteOleDbDataReader("select count(*) from Lb_Admin where A_Grade=2");
+			rd=conn.ExecuteOleDbDataReader("select count(*) from Lb_Admin where A_Grade=2");
 			rd.Read();
 			CheckUserCount=rd.GetInt32(0);
 			rd.Close();
 			
-			rd=ds1.ExecuteOleDbDataReader("select count(*) from Lb_Admin where A_Grade=3");
+			rd=conn.ExecuteOleDbDataReader("select count(*) from Lb_Admin where A_Grade=3");
 			rd.Read();
 			AdminUserCount=rd.GetInt32(0);
 			rd.Close();
-			ds1.DBclose();
+			conn.DBclose();
 		}
 
 		private void popedom()
@@ -71,12 +71,12 @@ namespace Selbenix
 			HttpCookie cookie=news.app.APP.UserInfo;
 			LbUserGrade=cookie.Values["grade"].ToString();
 			LbUserName=cookie.Values["username"].ToString();
-			ds1.DBopen();
-			rd=ds1.ExecuteOleDbDataReader("select count(*) from SelbeNix where n_publisher='"+LbUserName.Replace("'","''")+"'");
+			conn.DBopen();
+			rd=conn.ExecuteOleDbDataReader("select count(*) from SelbeNix where n_publisher='"+LbUserName.Replace("'","''")+"'");
 			rd.Read();
 			UserNews=rd.GetInt32(0);
 			rd.Close();
-			ds1.DBclose();
+			conn.DBclose();
 			
 		}
 		#region Web 窗体设计器生成的代码

@@ -26,7 +26,7 @@ namespace Selbenix
 		protected int Ispic = 0;
 		protected HtmlInputFile upFile1;
 
-		protected Conn ds1 = new Conn();
+		protected Conn conn = new Conn();
 		protected string time3;
 		protected System.Web.UI.WebControls.Button cha;
 		private System.Drawing.Image image;

@@ -26,7 +26,7 @@ namespace Selbenix.admin
 		protected System.Web.UI.WebControls.RegularExpressionValidator Regular2;
 		protected System.Web.UI.WebControls.Button Submit;
 		protected System.Data.DataSet ds;
-		protected Conn ds1=new Conn();
+		protected Conn conn=new Conn();
 				
 		private void Page_Load(object sender, System.EventArgs e)
 		{
@@ -38,8 +38,8 @@ namespace Selbenix.admin
 		{
 			string x=t1.Replace("'","''");
 			string p=t2;
-			this.ds1.DBopen();
-			rd=this.ds1.ExecuteOleDbDataReader("select * from Lb_Admin  where A_Name='" + x + "' and A_Password='" + p + "'");
+			this.conn.DBopen();
+			rd=this.conn.ExecuteOleDbDataReader("select * from Lb_Admin  where A_Name='" + x + "' and A_Password='" + p + "'");
 			if(rd.Read())
 			{
 				int g=(int) rd.GetValue(3);
@@ -51,9 +51,9 @@ namespace Selbenix.admin
 				Response.Write("<script>top.location.href=('admin_main.htm');</script>");
 			}
 			else
-				ds1.alert("用户名或者密码错误","admin_login.aspx");
+				conn.alert("用户名或者密码错误","admin_login.aspx");
 			rd.Close();
-			this.ds1.DBclose();
+			this.conn.DBclose();
 		}
 
 
