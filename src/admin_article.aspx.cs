@@ -63,21 +63,21 @@ namespace Selbenix
 
         public string SelbeNix_Class(object asObj)
         {
-            string str = "";
-            int num = int.Parse(asObj.ToString());
-            this.rd = news.DAL.DA.dataReader("select * from Lb_Class where C_Id=" + num + "");
+            string name = "";
+            int cid = int.Parse(asObj.ToString());
+            this.rd = news.DAL.DA.dataReader("select * from Lb_Class where C_Id=" + cid + "");
             if (this.rd.Read())
             {
-                str = this.rd["C_Name"].ToString();
+                name = this.rd["C_Name"].ToString();
             }
             this.rd.Close();
-            return str;
+            return name;
         }
 
         public string SelbeNix_Edit(object sTitle, object n_id)
         {
-            string str = sTitle.ToString();
-            return ("<a href=show.aspx?nid=" + n_id.ToString() + " target=_blank>" + base.Server.HtmlEncode(str) + "</a>");
+            string title = sTitle.ToString();
+            return ("<a href=show.aspx?nid=" + n_id.ToString() + " target=_blank>" + base.Server.HtmlEncode(title) + "</a>");
         }
 
         private void SelbeNix(string ShowType)
@@ -88,8 +88,8 @@ namespace Selbenix
             }
             else
             {
-                string str2 = (base.Request["keyword"] ?? "").Replace("'", "''");
-                this.strSql = "select * from SelbeNix where n_title like '%" + str2 + "%' and n_check=1 order by n_date desc";
+                string keyword = (base.Request["keyword"] ?? "").Replace("'", "''");
+                this.strSql = "select * from SelbeNix where n_title like '%" + keyword + "%' and n_check=1 order by n_date desc";
             }
             try
             {
@@ -97,8 +97,7 @@ namespace Selbenix
                 this.SelbeNix_Article.DataSource = this.dt1;
                 this.SelbeNix_Article.DataBind();
                 this.CurrentPage.Text = "第" + (this.SelbeNix_Article.CurrentPageIndex + 1).ToString() + "页";
-                Label currentPage = this.CurrentPage;
-                currentPage.Text = currentPage.Text + "/共" + this.SelbeNix_Article.PageCount.ToString() + "页";
+                this.CurrentPage.Text = this.CurrentPage.Text + "/共" + this.SelbeNix_Article.PageCount.ToString() + "页";
             }
             catch (OleDbException exception)
             {
@@ -108,8 +107,8 @@ namespace Selbenix
 
         private void SelbeNix_Article_DeleteCommand(object source, DataGridCommandEventArgs e)
         {
-            int num = int.Parse(this.SelbeNix_Article.DataKeys[e.Item.ItemIndex].ToString());
-            string strSql = "delete from SelbeNix WHERE n_id = " + num + "";
+            int nid = int.Parse(this.SelbeNix_Article.DataKeys[e.Item.ItemIndex].ToString());
+            string strSql = "delete from SelbeNix WHERE n_id = " + nid + "";
             news.DAL.DA.executeSql(strSql);
             this.Page.RegisterStartupScript("btnSave_Click", "<script language='javascript'>alert('删除成功');location.href=('admin_article.aspx');</script>");
         }
@@ -118,8 +117,8 @@ namespace Selbenix
         {
             if ((e.Item.ItemType == ListItemType.Item) || (e.Item.ItemType == ListItemType.AlternatingItem) || (e.Item.ItemType == ListItemType.EditItem))
             {
-                TableCell cell1 = e.Item.Cells[5];
-                LinkButton control = (LinkButton) cell1.Controls[0];
+                TableCell cell = e.Item.Cells[5];
+                LinkButton control = (LinkButton) cell.Controls[0];
                 control.Attributes.Add("onclick", "return confirm('确定删除选定记录吗?')");
                 control.Text = "删除";
             }
@@ -152,8 +151,8 @@ namespace Selbenix
 
         public void PageButtonClick(object sender, EventArgs e)
         {
-            string str = ((LinkButton) sender).CommandArgument;
-            switch (str)
+            string arg = ((LinkButton) sender).CommandArgument;
+            switch (arg)
             {
                 case "next":
                     if (this.SelbeNix_Article.CurrentPageIndex < (this.SelbeNix_Article.PageCount - 1))
@@ -177,7 +176,7 @@ namespace Selbenix
                     this.SelbeNix_Article.CurrentPageIndex = 0;
                     break;
             }
-            int def = int.Parse(this.SelbeNix_Article.CurrentPageIndex.ToString()) + 1;
+            int def = this.SelbeNix_Article.CurrentPageIndex + 1;
             this.SelbeNix(this.Session["search"] == null ? "def" : "search");
             this.JpData(def);
         }

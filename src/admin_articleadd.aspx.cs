@@ -88,24 +88,24 @@ namespace Selbenix
 
         private void Submit1_ServerClick(object sender, EventArgs e)
         {
-            string str = this.Lb_Title.Text.ToString().Replace("'", "''");
-            string str2 = this.Freetextbox1.Text.Replace("'", "''");
-            string str3 = this.Lb_Author.Text.ToString().Replace("'", "''");
+            string title = this.Lb_Title.Text.Replace("'", "''");
+            string content = this.Freetextbox1.Text.Replace("'", "''");
+            string author = this.Lb_Author.Text.Replace("'", "''");
             if (!int.TryParse(this.ddl_class.SelectedItem.Value, out this.Lb_Classid))
             {
                 base.Response.Write("<script language='javascript'> alert('请选择类别！');</script>");
                 return;
             }
-            int num;
-            int num2;
-            string str10 = "";
-            string str11 = "";
-            string str13 = "";
-            string str14 = System.DateTime.Now.ToString().Replace(" ", "").Replace(":", "").Replace("-", "").Replace("/", "");
-            str14 = str14 + new Random().Next(100).ToString();
-            str14 = str14 + ".html";
+            int check;
+            int isPic;
+            string smallPic = "";
+            string bigPic = "";
+            string htmlPath = "";
+            string htmlName = System.DateTime.Now.ToString().Replace(" ", "").Replace(":", "").Replace("-", "").Replace("/", "");
+            htmlName = htmlName + new Random().Next(100).ToString();
+            htmlName = htmlName + ".html";
             string path = System.DateTime.Now.ToString("yyyyMM");
-            str13 = "Article/" + path + "/" + str14;
+            htmlPath = "Article/" + path + "/" + htmlName;
             if (this.src2.PostedFile.FileName != "")
             {
                 string fileName = Path.GetFileName(this.src2.PostedFile.FileName);
@@ -115,41 +115,41 @@ namespace Selbenix
                     base.Response.Write("<script language='javascript'> alert('对不起！请您选择jpg或者gif格式的图片！');</script>");
                     return;
                 }
-                string str18 = System.DateTime.Now.ToString().Replace(" ", "").Replace(":", "").Replace("-", "").Replace("/", "");
-                str18 = str18 + new Random().Next(100).ToString();
-                str18 = str18 + ".jpg";
+                string imageName = System.DateTime.Now.ToString().Replace(" ", "").Replace(":", "").Replace("-", "").Replace("/", "");
+                imageName = imageName + new Random().Next(100).ToString();
+                imageName = imageName + ".jpg";
                 string contentType = this.src2.PostedFile.ContentType.ToLower();
-                this.src2.PostedFile.SaveAs(HttpContext.Current.Server.MapPath(@"upimage\" + str18));
-                string str20 = base.Server.MapPath("upimage");
-                string fileOriImg = str20 + @"\" + str18;
-                string str5 = str20 + @"\s" + str18;
-                string str6 = str20 + @"\c" + str18;
-                str10 = "upimage/s" + str18;
-                str11 = "upimage/" + str18;
-                news.app.APP.myGetThumbnailImage(contentType, fileOriImg, str5, 100, 100, "#FFFFFF");
-                string str16 = HttpContext.Current.Server.MapPath(@"./" + str11 + "").ToString();
-                this.img = System.Drawing.Image.FromFile(str16);
+                this.src2.PostedFile.SaveAs(HttpContext.Current.Server.MapPath(@"upimage\" + imageName));
+                string imageFolder = base.Server.MapPath("upimage");
+                string fileOriImg = imageFolder + @"\" + imageName;
+                string smallFile = imageFolder + @"\s" + imageName;
+                string bigFile = imageFolder + @"\c" + imageName;
+                smallPic = "upimage/s" + imageName;
+                bigPic = "upimage/" + imageName;
+                news.app.APP.myGetThumbnailImage(contentType, fileOriImg, smallFile, 100, 100, "#FFFFFF");
+                string imageFile = HttpContext.Current.Server.MapPath(@"./" + bigPic);
+                this.img = System.Drawing.Image.FromFile(imageFile);
                 if (this.img.Width > 600)
                 {
-                    news.app.APP.myGetThumbnailImage(contentType, fileOriImg, str6, 600, 600, "#FFFFFF");
-                    str11 = "upimage/c" + str18;
+                    news.app.APP.myGetThumbnailImage(contentType, fileOriImg, bigFile, 600, 600, "#FFFFFF");
+                    bigPic = "upimage/c" + imageName;
                 }
                 this.img.Dispose();
-                num2 = 1;
+                isPic = 1;
             }
             else
             {
-                num2 = 0;
+                isPic = 0;
             }
             try
             {
                 if (this.Lb_Grade == "1")
                 {
-                    num = 0;
+                    check = 0;
                 }
                 else
                 {
-                    num = 1;
+                    check = 1;
                 }
                 if (this.Is_Index.Checked)
                 {
@@ -167,11 +167,10 @@ namespace Selbenix
                 {
                     this.Lb_IsCommend = 0;
                 }
-                object[] objArray1 = new object[] { 
-                    "insert into SelbeNix([n_cid],[n_commend],[n_index],[n_title],[n_author],[n_content],[n_publisher],[n_check],[n_ispic],[n_spic],[n_bpic],[n_path])values(", this.Lb_Classid, ",", this.Lb_IsCommend, ",", this.Lb_IsIndex, ",'", str, "','", str3, "','", str2, "','", 
-                    this.Publisher.Replace("'", "''"), "',", num, ",", num2, ",'", str10, "','", str11, "','", str13, "')"
-                 };
-                news.DAL.DA.executeSql(string.Concat(objArray1));
+                news.DAL.DA.executeSql(string.Concat(new object[] { 
+                    "insert into SelbeNix([n_cid],[n_commend],[n_index],[n_title],[n_author],[n_content],[n_publisher],[n_check],[n_ispic],[n_spic],[n_bpic],[n_path])values(", this.Lb_Classid, ",", this.Lb_IsCommend, ",", this.Lb_IsIndex, ",'", title, "','", author, "','", content, "','", 
+                    this.Publisher.Replace("'", "''"), "',", check, ",", isPic, ",'", smallPic, "','", bigPic, "','", htmlPath, "')"
+                 }));
                 this.Page.RegisterStartupScript("btnSave_Click", "<script language='javascript'>alert('添加成功');location.href=('admin_articleadd.aspx');</script>");
             }
             catch (OleDbException exception)

@@ -47,26 +47,26 @@ namespace Selbenix
 
         private void SelbeNix_Default()
         {
-            string str = "";
+            string cid = "";
             int nid;
             int.TryParse(base.Request["nid"], out nid);
             this.dr1 = news.DAL.DA.dataReader("select * from SelbeNix where n_id=" + nid + "");
             if (this.dr1.Read())
             {
                 this.Lb_Title.Text = this.dr1["n_title"].ToString();
-                int num = (int) this.dr1["n_index"];
-                if (num == 1)
+                int index = (int) this.dr1["n_index"];
+                if (index == 1)
                 {
                     this.Is_Index.Checked = true;
                 }
-                int num2 = (int) this.dr1["n_commend"];
-                if (num2 == 1)
+                int commend = (int) this.dr1["n_commend"];
+                if (commend == 1)
                 {
                     this.Is_Commend.Checked = true;
                 }
                 this.Lb_Author.Text = this.dr1["n_author"].ToString();
                 this.Content = this.dr1["n_content"].ToString();
-                str = this.dr1["n_cid"].ToString();
+                cid = this.dr1["n_cid"].ToString();
                 if (news.app.APP.getString("select iif(isnull(n_content),'',n_content) from selbenix where n_id=" + nid) == "")
                 {
                     this.Freetextbox1.Text = "";
@@ -82,8 +82,8 @@ namespace Selbenix
             this.ddl_class.DataTextField = "C_Name";
             this.ddl_class.DataValueField = "C_Id";
             this.ddl_class.DataBind();
-            if (this.ddl_class.Items.FindByValue(str) != null)
-                this.ddl_class.Items.FindByValue(str).Selected = true;
+            if (this.ddl_class.Items.FindByValue(cid) != null)
+                this.ddl_class.Items.FindByValue(cid).Selected = true;
         }
 
         private void Page_Load(object sender, EventArgs e)
@@ -119,21 +119,21 @@ namespace Selbenix
             {
                 this.Lb_IsIndex = 0;
             }
-            int num = int.Parse(this.ddl_class.SelectedItem.Value.ToString());
-            string str = this.Lb_Title.Text.ToString().Replace("'", "''");
-            string str2 = this.Freetextbox1.Text.Replace("'", "''");
-            string str3 = this.Lb_Author.Text.ToString().Replace("'", "''");
-            string str5 = "";
-            string str6 = "";
-            string str10 = "";
-            string str11 = "";
-            string str13 = "";
-            string str14 = System.DateTime.Now.ToString().Replace(" ", "").Replace(":", "").Replace("-", "").Replace("/", "");
-            str14 = str14 + new Random().Next(100).ToString();
-            str14 = str14 + ".html";
+            int classId = int.Parse(this.ddl_class.SelectedItem.Value);
+            string title = this.Lb_Title.Text.Replace("'", "''");
+            string content = this.Freetextbox1.Text.Replace("'", "''");
+            string author = this.Lb_Author.Text.Replace("'", "''");
+            string smallFile = "";
+            string bigFile = "";
+            string smallPic = "";
+            string bigPic = "";
+            string htmlPath = "";
+            string htmlName = System.DateTime.Now.ToString().Replace(" ", "").Replace(":", "").Replace("-", "").Replace("/", "");
+            htmlName = htmlName + new Random().Next(100).ToString();
+            htmlName = htmlName + ".html";
             string path = System.DateTime.Now.ToString("yyyyMM");
-            string str16 = "";
-            str13 = "Article/" + path + "/" + str14;
+            string imageFile = "";
+            htmlPath = "Article/" + path + "/" + htmlName;
             if (this.src2.PostedFile.FileName != "")
             {
                 string fileName = Path.GetFileName(this.src2.PostedFile.FileName);
@@ -145,24 +145,24 @@ namespace Selbenix
                 }
                 else
                 {
-                    string str18 = System.DateTime.Now.ToString().Replace(" ", "").Replace(":", "").Replace("-", "").Replace("/", "");
-                    str18 = str18 + new Random().Next(100).ToString();
-                    str18 = str18 + ".jpg";
+                    string imageName = System.DateTime.Now.ToString().Replace(" ", "").Replace(":", "").Replace("-", "").Replace("/", "");
+                    imageName = imageName + new Random().Next(100).ToString();
+                    imageName = imageName + ".jpg";
                     string contentType = this.src2.PostedFile.ContentType.ToLower();
-                    this.src2.PostedFile.SaveAs(HttpContext.Current.Server.MapPath(@"upimage\" + str18));
-                    string str20 = base.Server.MapPath("upimage");
-                    string fileOriImg = str20 + @"\" + str18;
-                    str5 = str20 + @"\s" + str18;
-                    str6 = str20 + @"\c" + str18;
-                    str10 = "upimage/s" + str18;
-                    str11 = "upimage/" + str18;
-                    news.app.APP.myGetThumbnailImage(contentType, fileOriImg, str5, 100, 100, "#FFFFFF");
-                    str16 = HttpContext.Current.Server.MapPath(@"./" + str11 + "").ToString();
-                    this.img = System.Drawing.Image.FromFile(str16);
+                    this.src2.PostedFile.SaveAs(HttpContext.Current.Server.MapPath(@"upimage\" + imageName));
+                    string imageFolder = base.Server.MapPath("upimage");
+                    string fileOriImg = imageFolder + @"\" + imageName;
+                    smallFile = imageFolder + @"\s" + imageName;
+                    bigFile = imageFolder + @"\c" + imageName;
+                    smallPic = "upimage/s" + imageName;
+                    bigPic = "upimage/" + imageName;
+                    news.app.APP.myGetThumbnailImage(contentType, fileOriImg, smallFile, 100, 100, "#FFFFFF");
+                    imageFile = HttpContext.Current.Server.MapPath(@"./" + bigPic);
+                    this.img = System.Drawing.Image.FromFile(imageFile);
                     if (this.img.Width > 600)
                     {
-                        news.app.APP.myGetThumbnailImage(contentType, fileOriImg, str6, 600, 600, "#FFFFFF");
-                        str11 = "upimage/c" + str18;
+                        news.app.APP.myGetThumbnailImage(contentType, fileOriImg, bigFile, 600, 600, "#FFFFFF");
+                        bigPic = "upimage/c" + imageName;
                     }
                     this.img.Dispose();
                 }
@@ -172,18 +172,16 @@ namespace Selbenix
             string strSql = "";
             if (this.src2.PostedFile.FileName != "")
             {
-                object[] objArray1 = new object[] { 
-                    "update SelbeNix set n_cid=", num, ",n_commend=", this.Lb_IsCommend, ",n_index=", this.Lb_IsIndex, ",n_title='", str, "',n_author='", str3, "',n_content='", str2, "',n_ispic=1,n_spic='", str10, 
-                    "',n_bpic='", str11, "',n_path='", str13, "' where n_id=", nid, ""
-                 };
-                strSql = string.Concat(objArray1);
+                strSql = string.Concat(new object[] { 
+                    "update SelbeNix set n_cid=", classId, ",n_commend=", this.Lb_IsCommend, ",n_index=", this.Lb_IsIndex, ",n_title='", title, "',n_author='", author, "',n_content='", content, "',n_ispic=1,n_spic='", smallPic, 
+                    "',n_bpic='", bigPic, "',n_path='", htmlPath, "' where n_id=", nid, ""
+                 });
             }
             else
             {
-                object[] objArray2 = new object[] { 
-                    "update SelbeNix set n_cid=", num, ",n_commend=", this.Lb_IsCommend, ",n_index=", this.Lb_IsIndex, ",n_title='", str, "',n_author='", str3, "',n_content='", str2, "',n_path='", str13, "' where n_id=", nid, ""
-                 };
-                strSql = string.Concat(objArray2);
+                strSql = string.Concat(new object[] { 
+                    "update SelbeNix set n_cid=", classId, ",n_commend=", this.Lb_IsCommend, ",n_index=", this.Lb_IsIndex, ",n_title='", title, "',n_author='", author, "',n_content='", content, "',n_path='", htmlPath, "' where n_id=", nid, ""
+                 });
             }
             news.DAL.DA.executeSql(strSql);
             if (HttpContext.Current.Request["type"].ToString() == "1")
