@@ -37,7 +37,7 @@ namespace Selbenix
         protected int Lb_IsPic = 0;
         protected string Publisher;
 
-        private void classDate()
+        private void classData()
         {
             this.dt1 = news.DAL.DA.dataTable("select * from Lb_Class");
             if (this.dt1.DefaultView.Count == 0)
@@ -82,7 +82,7 @@ namespace Selbenix
             this.Lb_Grade = cookie.Values["grade"].ToString();
             if (!this.Page.IsPostBack)
             {
-                this.classDate();
+                this.classData();
             }
         }
 

@@ -20,11 +20,11 @@ namespace Selbenix {
 		private void Page_Load(object sender, System.EventArgs e) {
 			news.app.APP.CheckCookies(1);
 			if (!IsPostBack) {
-				classDate();
+				classData();
 			}
 		}
 
-		private void classDate() {
+		private void classData() {
 			dt1=news.DAL.DA.dataTable("select * from Lb_Class");
 			if (dt1.DefaultView.Count==0) Label1.Text="目前没有类别,请先添加一级分类";
 			else {

@@ -37,8 +37,8 @@ namespace Selbenix
 			{	
 				LbVoteIndex = 0;
 			}
-			string FTB=Request.Form["LbNew_Vote"].Replace("'","");
-			string[] hh=System.Text.RegularExpressions.Regex.Split(FTB, "\r\n");
+			string text=Request.Form["LbNew_Vote"].Replace("'","");
+			string[] options=System.Text.RegularExpressions.Regex.Split(text, "\r\n");
 			string sql = "insert into Lb_Vote([v_title],[v_index])values('"+SelbeNixTitle+"',"+LbVoteIndex+");";
 			DA.executeSql(sql);
 
@@ -49,11 +49,11 @@ namespace Selbenix
                 vid1 =int.Parse(v);
 			}
 			rd.Close();
-			for(int i=0;i<hh.Length;i++)
+			for(int i=0;i<options.Length;i++)
 			{
-				if(hh[i]!=""&&hh[i]!=" ")
+				if(options[i]!=""&&options[i]!=" ")
 				{
-				string sql1 = "insert into Lb_Voteoption([o_option],[o_vid])values('"+hh[i]+"',"+vid1+");";
+				string sql1 = "insert into Lb_Voteoption([o_option],[o_vid])values('"+options[i]+"',"+vid1+");";
 				DA.executeSql(sql1);
 				}
 				

@@ -72,13 +72,13 @@ namespace Selbenix
 			DA.executeSql(sql);
 			string sql1 = "delete from Lb_VoteOption where o_vid= "+VoteId()+"";
 			DA.executeSql(sql1);
-			string FTB=Request.Form["LbNew_Vote"].Replace("'","");
-			string[] hh=System.Text.RegularExpressions.Regex.Split(FTB, "\r\n");			
-			for(int i=0;i<hh.Length;i++)
+			string text=Request.Form["LbNew_Vote"].Replace("'","");
+			string[] options=System.Text.RegularExpressions.Regex.Split(text, "\r\n");			
+			for(int i=0;i<options.Length;i++)
 			{
-				if(hh[i]!=""&&hh[i]!=" ")
+				if(options[i]!=""&&options[i]!=" ")
 				{
-				string sql2 = "insert into Lb_Voteoption([o_option],[o_vid])values('"+hh[i]+"',"+VoteId()+");";
+				string sql2 = "insert into Lb_Voteoption([o_option],[o_vid])values('"+options[i]+"',"+VoteId()+");";
 				DA.executeSql(sql2);
 				}
 				

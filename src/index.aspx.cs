@@ -35,10 +35,10 @@ namespace Selbenix
 			//在此处放置用户代码以初始化页面
 			if(!this.Page.IsPostBack)
 			Submit.Attributes.Add("OnClick","return checkSearchEmpty();");	
-			Lb_Stup();
+			Lb_Setup();
 		}
 		
-		private void Lb_Stup()
+		private void Lb_Setup()
 		{
 			DataTable scriptdt = DA.dataTable("select * from Lb_Setup");
 			Lb_scriptName=scriptdt.Rows[0]["S_ScriptName"].ToString();

@@ -88,9 +88,9 @@ namespace Selbenix
 		}
 		public string Link(object a)
 		{		
-			DataTable rd=DA.dataTable("select n_title from SelbeNix where n_id="+a+"");
+			DataTable dt=DA.dataTable("select n_title from SelbeNix where n_id="+a+"");
 			string f;
-			f="<a href="+urlFormat.NewsUrl(int.Parse(a.ToString()))+"  target=_blank>"+rd.Rows[0][0]+"</a>";
+			f="<a href="+urlFormat.NewsUrl(int.Parse(a.ToString()))+"  target=_blank>"+dt.Rows[0][0]+"</a>";
 			return f;
 		}
 		public void leftViewClass()
@@ -216,7 +216,7 @@ namespace Selbenix
 			break;
 
 			}
-		int index=int.Parse(ClassDataGrid.CurrentPageIndex.ToString())+1;
+		int index=ClassDataGrid.CurrentPageIndex+1;
 		ClassData();
 		JpData(index);
 		}

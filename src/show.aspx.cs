@@ -42,9 +42,9 @@ namespace Selbenix
 		  private void Lb_Site(int cid)
 		  {
 			int nid=int.Parse(Request["nid"]+"");
-			DataTable rd=DA.dataTable("select * from Lb_Class where C_Id="+cid+"");
-			Lb_Class=rd.Rows[0]["C_Name"].ToString();
-			Lb_ClassId=urlFormat.ClassUrl(Int32.Parse(rd.Rows[0][0].ToString()));
+			DataTable dt=DA.dataTable("select * from Lb_Class where C_Id="+cid+"");
+			Lb_Class=dt.Rows[0]["C_Name"].ToString();
+			Lb_ClassId=urlFormat.ClassUrl(Int32.Parse(dt.Rows[0][0].ToString()));
 		  }
 			private void news()
 			{

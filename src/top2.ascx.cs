@@ -76,12 +76,12 @@ namespace Selbenix
 		private void InitializeComponent()
 		{    
 			this.Load += new System.EventHandler(this.Page_Load);
-			this.ddl_css.SelectedIndexChanged += new System.EventHandler(this.ddl_css_SelectedIndexChanged_2);
+			this.ddl_css.SelectedIndexChanged += new System.EventHandler(this.ddl_css_SelectedIndexChanged);
 
 		}
 		#endregion
 
-		private void ddl_css_SelectedIndexChanged_2(object sender, System.EventArgs e)
+		private void ddl_css_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			HttpCookie mycookie=new HttpCookie("Next_css");
 			mycookie.Values.Add("css2",ddl_css.SelectedItem.Value.ToString());

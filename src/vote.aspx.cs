@@ -103,7 +103,6 @@ namespace Selbenix
 				rd = DA.dataReader("select * from Lb_VoteOption where o_vid=" + Session["vid"] + "");
 				if(rd.HasRows)
 				{  
-					RadioButtonList VoteOption=new RadioButtonList();
 					while(rd.Read())
 					{
 						if(Request.Form["radio1"]==rd["o_option"].ToString())
@@ -122,10 +121,10 @@ namespace Selbenix
 					Response.Write("暂时没有记录");
 				rd.Close();
 
-				HttpCookie userInfo=new HttpCookie("Voted");   
-				userInfo.Values.Add("voteId",Session["vid"].ToString());
-				userInfo.Expires=DateTime.MaxValue;
-				Response.AppendCookie(userInfo);
+				HttpCookie voted=new HttpCookie("Voted");   
+				voted.Values.Add("voteId",Session["vid"].ToString());
+				voted.Expires=DateTime.MaxValue;
+				Response.AppendCookie(voted);
 			}
 			else
 			{
