@@ -221,7 +221,7 @@ namespace Selbenix
 					ClassDataGrid.CurrentPageIndex = 0; 
 					break; 
 			}
-			int a=(int.Parse(ClassDataGrid.CurrentPageIndex.ToString())+1);
+			int a=ClassDataGrid.CurrentPageIndex+1;
 			ClassData();
 			JpData(a);
 		}

@@ -142,7 +142,7 @@ namespace Selbenix {
 					SelbeNix_Check.CurrentPageIndex = 0;
 					break;
 			}
-			int jp = (conn.ChangeToInt(SelbeNix_Check.CurrentPageIndex.ToString())) + 1;
+			int jp = SelbeNix_Check.CurrentPageIndex + 1;
 			Lb_CheckNews(Session["seaCheckNews"]==null ? "def" : "search");
 			JpData(jp);
 		}

@@ -61,7 +61,7 @@ namespace Selbenix {
 					SelbeNix_Article.CurrentPageIndex = 0;
 					break;
 			}
-			int jp=int.Parse(SelbeNix_Article.CurrentPageIndex.ToString())+1;
+			int jp=SelbeNix_Article.CurrentPageIndex+1;
 			SelbeNix("def");
 			JpData(jp);
 		}

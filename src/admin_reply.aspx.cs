@@ -32,11 +32,11 @@ namespace Selbenix
 			APP.CheckCookies(1);
 			if(!this.IsPostBack)
 			{
-				dr1=DA.dataReader("select * from lb_reply where body="+ReplyId()+" and name='"+"admin"+"'");
+				dr1=DA.dataReader("select * from lb_reply where body="+ReplyId()+" and name='admin'");
 				if(dr1.Read())
 				{
 					dr1.Close();
-					this.Textbox3.Text=APP.getString("select iif(isnull(huifu),'',huifu)  from lb_reply where  body="+ReplyId()+" and name='"+"admin"+"'");
+					this.Textbox3.Text=APP.getString("select iif(isnull(huifu),'',huifu)  from lb_reply where  body="+ReplyId()+" and name='admin'");
 					this.Textbox3.Text=this.Textbox3.Text.Replace("<br>","\r\n");
 				}
 				else
@@ -56,7 +56,7 @@ namespace Selbenix
 			}
 			dr1.Close();
 			string sqlstr="";
-			sqlstr="select * from lb_reply where body="+ReplyId()+" and name='"+"admin"+"'";
+			sqlstr="select * from lb_reply where body="+ReplyId()+" and name='admin'";
 			dr1=DA.dataReader(sqlstr);
 			if(dr1.Read())
 				Response.Write("<tr><td><span style='color:blue'>管理员回复: <br>"+dr1["huifu"]+"</spn></td></tr>");
@@ -101,11 +101,11 @@ namespace Selbenix
 		{
 				string huifu=Textbox3.Text.Trim().Replace("\r\n","<br>").Replace("'"," ");
 				string sqlstr="";
-			    sqlstr="select * from lb_reply where body="+ReplyId()+" and name='"+"admin"+"'";
+			    sqlstr="select * from lb_reply where body="+ReplyId()+" and name='admin'";
 				dr1=DA.dataReader(sqlstr);
 				if(dr1.Read())
 				{
-					sqlstr="update lb_reply set huifu='"+huifu+"',replytime='"+System.DateTime.Now.ToString()+"' where  body="+ReplyId()+" and name='"+"admin"+"'";
+					sqlstr="update lb_reply set huifu='"+huifu+"',replytime='"+System.DateTime.Now.ToString()+"' where  body="+ReplyId()+" and name='admin'";
 					dr1.Close();
 					DA.executeSql(sqlstr);
 					this.RegisterStartupScript("btnSave_Click","<script language='javascript'>alert('修改成功！');location.href=('admin_reply.aspx?id="+ReplyId()+"');</script>");
@@ -113,7 +113,7 @@ namespace Selbenix
 				else
 				{
 					dr1.Close();
-					sqlstr="insert into lb_reply(name,body,huifu,lastip)values('"+"admin"+"',"+ReplyId()+",'"+huifu+"','"+Request.UserHostAddress.ToString()+"')";
+					sqlstr="insert into lb_reply(name,body,huifu,lastip)values('admin',"+ReplyId()+",'"+huifu+"','"+Request.UserHostAddress.ToString()+"')";
 					DA.executeSql(sqlstr);
 					this.RegisterStartupScript("btnSave_Click","<script language='javascript'>alert('添加成功！');location.href=('admin_reply.aspx?id="+ReplyId()+"');</script>");
 				}

@@ -6,7 +6,6 @@ using System.Web;
 using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using System.Web.UI;
 using System.Web.UI.HtmlControls;
  
 namespace Selbenix
@@ -263,9 +262,9 @@ namespace Selbenix
 						
 					break;
 			}
-			int kk = conn.ChangeToInt(SelbeNix_User.CurrentPageIndex.ToString())+1;
+			int jp = SelbeNix_User.CurrentPageIndex+1;
 			SelbeNixUser("search");
-			JpData(kk);
+			JpData(jp);
 		}
 
 		private void Submit_Click(object sender, System.EventArgs e)

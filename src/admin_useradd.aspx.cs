@@ -4,7 +4,6 @@ using System.Web;
 using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using System.Web.UI;
 using System.Web.UI.HtmlControls;
 
 namespace Selbenix

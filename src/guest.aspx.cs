@@ -112,7 +112,7 @@ namespace Selbenix
 					SelbeNix_Article.CurrentPageIndex = 0; 
 					break; 
 			}
-            int a=(int.Parse(SelbeNix_Article.CurrentPageIndex.ToString())+1);
+            int a=SelbeNix_Article.CurrentPageIndex+1;
 			SelbeNix("def");
 			JpData(a);
 		}
