@@ -78,14 +78,14 @@ namespace Selbenix
 		}
 		public string Format(object a)
 		{
-			string sql_nd = APP.Format(APP.ParseTags(a.ToString()));
-			return sql_nd;
+			string text = APP.Format(APP.ParseTags(a.ToString()));
+			return text;
 		}
 
 		public string Format2(object a)
 		{
-			string sql_nd = urlFormat.NewsUrl( int.Parse(a.ToString() ) );
-			return sql_nd;
+			string address = urlFormat.NewsUrl( int.Parse(a.ToString() ) );
+			return address;
 		}
 
 		

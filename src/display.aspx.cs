@@ -27,7 +27,7 @@ namespace Selbenix
 		{
 			if (!this.Page.IsPostBack)
 			{
-				title1();
+				readTitle();
 			}
 
 
@@ -41,7 +41,7 @@ namespace Selbenix
 			return id;
 		}
 
-		private void title1()
+		private void readTitle()
 		{
 			rd=DA.dataReader("select * from lb_guestbook where id="+RequestId()+"");
 			if(rd.Read())

@@ -22,16 +22,16 @@ namespace Selbenix
 		{
 			if(!Page.IsPostBack)
 			{
-					def();
+					copyright();
 				this.news();
-				more1();
-				more2();
+				morePrev();
+				moreNext();
 			}
 		}
 		
 		protected System.Web.UI.WebControls.Label Label1;
 		protected string Lb_Copyright;
-		  private void def()
+		  private void copyright()
 		  {
 			DataTable dt=DA.dataTable("select * from Lb_Setup");
 			Lb_Copyright=dt.Rows[0][5].ToString();
@@ -82,7 +82,7 @@ namespace Selbenix
 				Response.Write("·<a href="+urlFormat.NewsUrl(int.Parse(r[0].ToString()))+" target='_blank'>"+r[5]+"</a><br>");
 				}
 		}
-		private void more1()
+		private void morePrev()
 		{
 			int nid=int.Parse(Request["nid"]+"");
 			DataTable dt=DA.dataTable("select top 1 * from selbenix where n_check=1 and n_id<"+nid+" order by n_id desc");
@@ -91,7 +91,7 @@ namespace Selbenix
 				news_more=news_more+"　上一篇：<a href="+urlFormat.NewsUrl(int.Parse(r[0].ToString()))+" style='color:blue'>"+r["n_title"].ToString()+"</a><br>";
 			}
 		}
-		private void more2()
+		private void moreNext()
 		{
 			int nid=int.Parse(Request["nid"]+"");
 			DataTable dt=DA.dataTable("select top 1 * from selbenix where n_check=1 and n_id>"+nid+" order by n_id");

@@ -31,7 +31,7 @@ namespace Selbenix
 		protected System.Web.UI.WebControls.Button cha;
 		private System.Drawing.Image image;
 		private System.Drawing.Image newimage;
-		private System.Drawing.Image.GetThumbnailImageAbort callb = null;
+		private System.Drawing.Image.GetThumbnailImageAbort callback = null;
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
@@ -106,7 +106,7 @@ namespace Selbenix
 
 							int w=120;
 							int h=100;
-							newimage=image.GetThumbnailImage(w,h,callb,IntPtr.Zero);
+							newimage=image.GetThumbnailImage(w,h,callback,IntPtr.Zero);
 							newimage.Save(Server.MapPath("upfile")+"/s"+imageName);
 							image.Dispose();
 							newimage.Dispose();

@@ -21,7 +21,7 @@ namespace Selbenix
 		protected OleDbDataReader rd;
 		protected OleDbDataReader rd2;
 		protected int total;
-		protected string v1;
+		protected string share;
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
@@ -54,14 +54,14 @@ namespace Selbenix
 						float f=(float)c/(float)total;
 						if(c==0)
 						{
-							v1="还没有人投票";
+							share="还没有人投票";
 						}
 						else
 						{
-							v1=f.ToString("p");
+							share=f.ToString("p");
 						}
 						float len=f*300;
-						Response.Write("<tr height='25'><td class='tdbg'>" + rd.GetString(1) + "</td><td class='tdbg'><img src='pic/voteBar_l.gif'/><img src='pic/voteBar_m.gif' height='20' width='" + len + "'/><img src='pic/voteBar_r.gif' /></td><td align='left' class='tdbg'>占:" + v1 + "　得[" + c + "]票</td></tr>");
+						Response.Write("<tr height='25'><td class='tdbg'>" + rd.GetString(1) + "</td><td class='tdbg'><img src='pic/voteBar_l.gif'/><img src='pic/voteBar_m.gif' height='20' width='" + len + "'/><img src='pic/voteBar_r.gif' /></td><td align='left' class='tdbg'>占:" + share + "　得[" + c + "]票</td></tr>");
 					}
 					rd.Close();
 				}
